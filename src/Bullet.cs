@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Quararo
+{
+    /// <summary>
+    /// Projectile that stops on walls and damages enemies only when fired by a player.
+    /// </summary>
+    class Bullet : Projectile
+    {
+        public bool souled;
+
+        public Bullet(float angle, Vector2 position, float speed, Actor owner, float damage) : base(angle, position, speed, owner, damage) 
+        {
+            
+        }
+
+		public override void update(Level level)
+		{
+			base.update(level);
+
+            // Probes 12 pixels below the bullet so the hit matches the wall face drawn above the
+            // tile.
+            if (level.getTileAt(position.X, position.Y + 12) is Wall)
+            {
+                // An already souled bullet hitting a wall keeps usable and makes no impact effect,
+                // but it is still removed and counted as a miss.
+                if (souled == false)
+                {
+                    usable = false;
+                    Sound.playSound(Main.wallImpactSfx, 20);
+
+                    level.animinis.Add(new BulletDestroy(position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), Color.White));
+                }
+                level.projectiles.Remove(this);
+                level.animinis.Add(new Riser(position, "Miss", 0.2f, Color.White));
+                // Any wall hit loses the perfect accuracy bonus for the level.
+                level.perfectAccuracy = false;
+            }
+
+            move();
+
+            // Runs after move, so hits are checked at the new position.
+            if (usable)
+                 checkActors();
+
+        }
+
+		public override void draw()
+		{
+            float alpha = 1;
+            // Drawn at 30% opacity while behind an extended wall so it stays visible.
+            if ((Main.internalGame.currentLevel.getTileAt(this.position.X,this.position.Y + Info.tileSize) is Wall) && ((Wall)Main.internalGame.currentLevel.getTileAt(this.position.X,this.position.Y + Info.tileSize)).extended)
+                alpha = 0.3f;
+            
+            Main.spriteBatch.Draw
+                        (Main.bullet, this.position,
+                        null, this.tint * alpha, angle, //rotation of sprite
+                        new Vector2(Main.bullet.Width/2, Main.bullet.Height / 2), 1.0f,
+                        SpriteEffects.None, 0.1f);
+        }
+
+        public void move()
+        {
+            position += velocity;
+           
+        }
+
+        /// <summary>
+        /// A bullet that does not stop on the actor can hit several enemies in one frame.
+        /// </summary>
+        public void checkActors()
+        {
+            Level temp = owner.currentLevel;
+            for (int i = 0; i < temp.actors.Count; i++)
+            {
+                if (temp.actors[i].takesDamage && temp.actors[i] is Enemy && owner is Player && (temp.actors[i]).alive && Vector2.Distance(temp.actors[i].ActorCenter, this.position) < temp.actors[i].hitCircleRadius)
+                {
+                    // Player bonus damage is added on top of the bullet's own damage.
+                    temp.actors[i].health -= (this.damage + Main.internalGame.player.additionalDamage);
+                    temp.pointHolder.enemyHits++;
+                    temp.actors[i].cryTimer = 10;
+
+                    temp.animinis.Add(new BulletDestroy(this.position, temp.actors[i].bloodColor));
+                    temp.animinis.Add(new Riser(this.position, "" + (this.damage + Main.internalGame.player.additionalDamage), 0.2f, Color.White));
+                    temp.actors[i].velocity += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * 5;
+                    Sound.playSound(Main.bloodSfx, 50);
+                    Sound.playSound(Main.wallImpactSfx, 10);
+
+                    if (temp.actors[i].bulletStop)
+                        temp.projectiles.Remove(this);
+
+                    // Cast needs no type check because the earlier owner is Player test must pass
+                    // to reach here.
+                    if (((Player)owner).skills.Contains("TP"))
+                    {
+                        if (Info.percentChance(30))
+                        {
+                            // Sets poison to exactly 1 instead of stacking it.
+                            temp.actors[i].poisonStack = 1;
+                        }
+                    }
+
+                    if (temp.actors[i].canGib && temp.actors[i].health <= 0)
+                    {
+                        // 5% gib chance, or always with the EAG skill; spawns 5 to 9 gibs plus the
+                        // player's extra gibs.
+                        if (Main.r.Next(100) < 5 || Main.internalGame.player.skills.Contains("EAG"))
+                        {
+                            Main.internalGame.currentLevel.animinis.Add(new Riser(this.position,Info.getGibText(), 0.4f, Color.White));
+                            temp.actors[i].gibbed = true;
+                            int gibs = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
+                            Sound.playSound(Main.splatSfx, 10);
+                            for (int j = 0; j < gibs; j++)
+                            {
+                                // Spread is a random offset within plus or minus pi/3 of the
+                                // bullet's travel angle.
+                                float agle = angle + Info.randomCone((float)Math.PI / 3.0f);
+                                Main.internalGame.currentLevel.gameObjects.Add(new Gib(this.position, agle, this.speed));
+
+                            }
+                        }
+                    }
+                }
+
+
+            }
+        }
+
+
+    }
+}

@@ -1,0 +1,13 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Quararo
+{
+    internal class ThrowingKnifeWeapon
+    {
+        public ThrowingKnifeWeapon()
+        {
+        }
+    }
+}
