@@ -1,8 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
-using Lidgren.Network;
-using Awesomium.Core;
 
 namespace Quararo
 {

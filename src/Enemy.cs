@@ -48,7 +48,7 @@ namespace Quararo
                     // shoot.
                     if (Main.timer % 30 == 0 && goldWorth > 0)
                         Main.internalGame.currentLevel.projectiles.Add(new LOSProjectile(Info.angleBetween(ActorCenter, Main.internalGame.player.ActorCenter),
-                            ActorCenter, 6f, this));
+                            ActorCenter, 6f, this, 1));
                     if (Main.internalGame.player.ActorCenter.X > ActorCenter.X)
                         facing = 1;
                     if (Main.internalGame.player.ActorCenter.X < ActorCenter.X)

@@ -58,7 +58,7 @@ namespace Quararo
                 {
                     Sound.playSound(Main.pistol2, -.4f, 15);
                     owner.AMMO_pistol--;
-                    Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + Info.PolarToVector2((Main.pistol.Width + holdDistance), rotation)));
+                    Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + Info.PolarToVector2((Main.pistol.Width + holdDistance), rotation, 1, 1)));
 
 
 
@@ -66,7 +66,7 @@ namespace Quararo
                     Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy / 1.5f),
                         position + Info.PolarToVector2(Main.pistol.Width, rotation, 1, .5f),
                         
-                        projectileSpeed * 2, owner));
+                        projectileSpeed * 2, owner, 1));
 
                     Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5;
                     owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);

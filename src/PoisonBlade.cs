@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework;
@@ -61,7 +60,7 @@ namespace Quararo
             if (swingTimer > swingSpeed)
             {
                 Vector2 swingPos = Main.internalGame.player.position + originPos;
-                Main.internalGame.currentLevel.animinis.Add(new SliceAnim(ref swingPos, owner.facing));
+                Main.internalGame.currentLevel.animinis.Add(new SliceAnim(ref swingPos, owner.facing, 1));
 
                 bool hit = false;
 

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using System.Media;
 using Microsoft.Xna.Framework.Input;
 
 namespace Quararo

@@ -83,7 +83,7 @@ namespace Quararo
                 if (Info.gameVolume)
                 {
                     // Defaults to the track already playing for worlds outside 1 to 3.
-                    SoundInstance trackToPlayThisLevel = Main.currentMusicSfxI;
+                    SoundEffectInstance trackToPlayThisLevel = Main.currentMusicSfxI;
                     switch (Main.internalGame.worldIndex)
                     {
                         case 1:
