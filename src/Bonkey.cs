@@ -259,6 +259,7 @@ namespace Quararo
                 }
             }
 
+            ActorCenter = position + new Vector2(8, 16);
             base.update(currLevel);
         }
 
