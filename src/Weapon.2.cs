@@ -110,6 +110,7 @@ namespace Quararo
             {
                 holdPos = rightHoldPos;
             }
+            position = owner.position + holdPos;
             originPos = rightOriginPos;
             if (owner.facing == 1)
             {
