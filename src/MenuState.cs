@@ -138,6 +138,9 @@ namespace Quararo
         public Rectangle LOCATIONS_CREATION_RECT;
         public string LOCATIONS_CREATION = "CREATOR";
 
+        public Rectangle LOCATIONS_SURVIVAL_RECT;
+        public string LOCATIONS_SURVIVAL = "SURVIVAL";
+
         public Rectangle OPTIONS_BACK_RECT;
         public string OPTIONS_BACK = "BACK";
 
@@ -166,6 +169,7 @@ namespace Quararo
             LOCATIONS_STORE_RECT = new Rectangle(580, -200, (int)Main.smallFont.MeasureString(LOCATIONS_STORE).X, (int)Main.smallFont.MeasureString(LOCATIONS_STORE).Y);
             LOCATIONS_TRIBOSS_RECT = new Rectangle(580, -240, (int)Main.smallFont.MeasureString(LOCATIONS_TRIBOSS).X, (int)Main.smallFont.MeasureString(LOCATIONS_TRIBOSS).Y);
             LOCATIONS_CREATION_RECT = new Rectangle(580, -220, (int)Main.smallFont.MeasureString(LOCATIONS_CREATION).X, (int)Main.smallFont.MeasureString(LOCATIONS_CREATION).Y);
+            LOCATIONS_SURVIVAL_RECT = new Rectangle(580, -180, (int)Main.smallFont.MeasureString(LOCATIONS_SURVIVAL).X, (int)Main.smallFont.MeasureString(LOCATIONS_SURVIVAL).Y);
 
             QUIT_RECT = new Rectangle(440, 330, (int)Main.smallFont.MeasureString(QUIT).X, (int)Main.smallFont.MeasureString(QUIT).Y);
             OPTIONS_RECT = new Rectangle(440, 310, (int)Main.smallFont.MeasureString(OPTIONS).X, (int)Main.smallFont.MeasureString(OPTIONS).Y);
@@ -308,6 +312,17 @@ namespace Quararo
                 {
                     Sound.playSound(Main.tickSfx, 20);
                     Main.gameState = new Store();
+                }
+            }
+            if (Info.withinBox(LOCATIONS_SURVIVAL_RECT, worldMousePos) && Main.oms.LeftButton.Equals(ButtonState.Released))
+            {
+                currentCursor = Main.cursorHand;
+                highlighted = "LOCATIONS_SURVIVAL";
+                if (Main.ms.LeftButton.Equals(ButtonState.Pressed) && Main.oms.LeftButton.Equals(ButtonState.Released))
+                {
+                    Sound.playSound(Main.tickSfx, 20);
+                    Main.internalGame = new InternalSurvivalMode(Characters.getNewChar());
+                    Main.gameState = new SurvivalLoadScreen();
                 }
             }
             //TRIBOSS HERE
@@ -510,6 +525,7 @@ namespace Quararo
                 Main.spriteBatch.DrawString(Main.smallFont, LOCATIONS_BACK, new Vector2(LOCATIONS_BACK_RECT.X, LOCATIONS_BACK_RECT.Y), highlighted == "LOCATIONS_BACK" ? Color.Yellow : (Color.White * 0.9f));
                 Main.spriteBatch.DrawString(Main.smallFont, LOCATIONS_CREATION, new Vector2(LOCATIONS_CREATION_RECT.X, LOCATIONS_CREATION_RECT.Y), highlighted == "LOCATIONS_CREATION" ? Color.Yellow : (Color.White * 0.9f));
                 Main.spriteBatch.DrawString(Main.smallFont, LOCATIONS_STORE, new Vector2(LOCATIONS_STORE_RECT.X, LOCATIONS_STORE_RECT.Y), highlighted == "LOCATIONS_STORE" ? Color.Yellow : (Color.White * 0.9f));
+                Main.spriteBatch.DrawString(Main.smallFont, LOCATIONS_SURVIVAL, new Vector2(LOCATIONS_SURVIVAL_RECT.X, LOCATIONS_SURVIVAL_RECT.Y), highlighted == "LOCATIONS_SURVIVAL" ? Color.Yellow : (Color.White * 0.9f));
                 //fullscreen hint
                 Main.spriteBatch.DrawString(Main.smallFont, "Toggle Fullscreen \n[Alt Enter]", new Vector2(VOLUME_MUSIC_RECT.X, VOLUME_MUSIC_RECT.Y+20), (Color.Yellow * 0.9f));
                 if (Info.gameComplete)
