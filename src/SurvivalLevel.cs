@@ -50,6 +50,7 @@ namespace Quararo
         public override void update(ref Player player_, LEVELTYPE type)
         {
             Main.internalGame.worldIndex = -1;
+            player = player_;
             if (Main.timer % spawnRate == 0 )
             {
                 player.AMMO_pistol = 500;

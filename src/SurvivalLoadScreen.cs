@@ -24,7 +24,7 @@ namespace Quararo
         public SurvivalLoadScreen()
         {
             Main.secondaryDrawOnly = false;
-            Main.internalGame.currentLevel = new Level(Main.internalGame.worldIndex, Main.internalGame.levelIndex);
+            Main.internalGame.currentLevel = new SurvivalLevel();
             tip = Info.tips[Main.r.Next(Info.tips.Count)];
             // Lights per world: 3 - worldIndex, plus 2 with the "MSL" skill. A Ninja gets none, or
             // just the base count with "MSL".
