@@ -30,7 +30,7 @@ SIZES = {
     "slash1": (60, 20), "slash1Left": (60, 20), "slice": (60, 20),
     # big pictures
     "lightmask": (1000, 1000), "lightMaskDirectional": (1000, 1000), "menuDirt": (300, 220),
-    "table": (400, 380), "pointWindow": (230, 160), "pointMenuDown": (230, 160), "dropBanner": (200, 40),
+    "table": (400, 380), "pointWindow": (230, 160), "pointMenuDown": (230, 160), "dropBanner": (190, 160),
     # guns and blades
     "pistol": GUN, "autocannon": GUN, "autocannonMKII": GUN, "autoshotgun": GUN, "rifle": GUN,
     "shotgun": GUN, "doubleShotgun": GUN, "derrenger": GUN, "dynamiteRevolver": GUN,
@@ -82,6 +82,8 @@ def texture(name):
     colour = hashlib.md5(name.encode()).digest()[:3]
     if name.startswith("light"):
         colour = b"\xff\xff\xff"
+    if name == "dropBanner":
+        colour = b"\x20\x18\x10"
     pixels = (colour + b"\xff") * (w * h)
     return xnb("Microsoft.Xna.Framework.Content.Texture2DReader",
                struct.pack("<iIIII", 0, w, h, 1, len(pixels)) + pixels)

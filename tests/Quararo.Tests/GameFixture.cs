@@ -48,6 +48,8 @@ namespace Quararo.Tests
 
         public static void Frame(MouseState mouse, params Keys[] keys)
         {
+            // As Game.Tick does, so sounds played out are freed.
+            FrameworkDispatcher.Update();
             Main.oks = Main.ks;
             Main.oms = Main.ms;
             Main.ks = new KeyboardState(keys);

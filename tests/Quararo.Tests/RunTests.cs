@@ -29,12 +29,10 @@ namespace Quararo.Tests
         }
 
         /// <summary>
-        /// One frame as Main's Game runs it: the dispatcher that frees sounds played out, the
-        /// update, then the draw that moves shots and objects.
+        /// One frame as Main's Game runs it: the update, then the draw that moves shots and objects.
         /// </summary>
         public static void Frame(MouseState mouse, params Keys[] keys)
         {
-            FrameworkDispatcher.Update();
             Drive.Frame(mouse, keys);
             Main.gameState.draw();
         }
