@@ -133,7 +133,10 @@ namespace Quararo
                     Sound.playSound(Main.reloadSfx, 0f);
                 }
                 else
+                {
+                    Info.totalMoney += lifeGold;
                     Main.gameState = new DeathOverviewScene(this, false);
+                }
             }
 
             // During the opening grace period before enemy AI starts, the player is held cloaked;
@@ -420,8 +423,6 @@ namespace Quararo
         }
         public override void onActorDeath()
         {
-            Info.totalMoney += lifeGold;
-
             Main.internalGame.currentLevel.animinis.Add(new Cloud(this.ActorCenter));
             Main.internalGame.currentLevel.animinis.Add(new Riser(this.ActorCenter, Main.skullIcon, 0.6f));
 

@@ -44,9 +44,11 @@ namespace Quararo.Tests
         }
 
         [Fact]
-        public void SecondChanceAndAClearedLevelSaveAPlayerAndTheTriBossRetryIsTheCannibal()
+        public void RevivalsBankNothingTwiceAndTheTriBossRetryIsTheCannibal()
         {
             Player player = StartLevel("Bandit", 1);
+            Info.totalMoney = 100;
+            player.lifeGold = 40;
             player.items.Add("Second Chance");
             player.health = 0;
             for (int i = 0; i < 105; i++)
@@ -54,7 +56,18 @@ namespace Quararo.Tests
             Assert.Same(Main.internalGame, Main.gameState);
             Assert.Equal(1, player.health);
             Assert.Empty(player.items);
+            player.health = 0;
+            Drive.Until<DeathOverviewScene>(150);
+            Assert.Equal(140, Info.totalMoney);
 
+            Main.internalGame.worldIndex = -2;
+            Drive.Press(Keys.R);
+            Assert.IsType<Cannibal>(Main.internalGame.player);
+            Assert.Equal(-2, Main.internalGame.worldIndex);
+            Assert.Contains("MMA", Main.internalGame.player.skills);
+
+            // With no enemy left alive the player comes back at once.
+            player = StartLevel("Bandit", 1);
             foreach (Actor actor in Main.internalGame.currentLevel.actors)
                 actor.health = 0;
             Drive.Frame();
@@ -63,13 +76,6 @@ namespace Quararo.Tests
             Drive.Frame();
             Assert.True(player.alive);
             Assert.Equal(1, player.health);
-
-            Main.internalGame.worldIndex = -2;
-            Main.gameState = new DeathOverviewScene(player, false);
-            Drive.Press(Keys.R);
-            Assert.IsType<Cannibal>(Main.internalGame.player);
-            Assert.Equal(-2, Main.internalGame.worldIndex);
-            Assert.Contains("MMA", Main.internalGame.player.skills);
         }
 
         [Fact]
