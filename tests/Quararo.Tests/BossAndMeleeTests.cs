@@ -18,13 +18,7 @@ namespace Quararo.Tests
         /// <summary>A new run loaded at level 4 of world 1 (its boss room), played up to its first frame.</summary>
         private static Level EnterBossRoomOfWorld1()
         {
-            Main.internalGame = new InternalGame(new Cannibal());
-            Main.internalGame.worldIndex = 1;
-            Main.internalGame.levelIndex = 4;
-            Player.placed = false;
-            Main.gameState = new InternalLoadScreen();
-            Drive.Until<InternalGame>(1000);
-            Drive.Frame();
+            Drive.StartRun(new Cannibal(), 1, 4);
             return Main.internalGame.currentLevel;
         }
 

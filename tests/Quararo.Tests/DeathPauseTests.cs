@@ -14,12 +14,7 @@ namespace Quararo.Tests
         private static Player StartLevel(string character, int world)
         {
             Characters.CURRENTCHARACTER = character;
-            Main.internalGame = new InternalGame(Characters.getNewChar());
-            Main.internalGame.worldIndex = world;
-            Main.gameState = new InternalLoadScreen();
-            Drive.Until<InternalGame>(1000);
-            Drive.Frame();
-            return Main.internalGame.player;
+            return Drive.StartRun(Characters.getNewChar(), world, 1);
         }
 
         [Fact]

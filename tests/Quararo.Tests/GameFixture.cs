@@ -70,6 +70,18 @@ namespace Quararo.Tests
             return new MouseState(0, 0, 0, left, ButtonState.Released, right, ButtonState.Released, ButtonState.Released);
         }
 
+        /// <summary>A new run as the player at the given level, loaded by the load screen, up to its first frame.</summary>
+        public static Player StartRun(Player player, int world, int level)
+        {
+            Main.internalGame = new InternalGame(player);
+            Main.internalGame.worldIndex = world;
+            Main.internalGame.levelIndex = level;
+            Main.gameState = new InternalLoadScreen();
+            Until<InternalGame>(1000);
+            Frame();
+            return Main.internalGame.player;
+        }
+
         /// <summary>Runs frames until the state is of type T, or fails after the given count.</summary>
         public static T Until<T>(int frames) where T : GameState
         {

@@ -17,13 +17,7 @@ namespace Quararo.Tests
         private static Player StartLevel(int world, int level)
         {
             Characters.CURRENTCHARACTER = "Cannibal";
-            Main.internalGame = new InternalGame(Characters.getNewChar());
-            Main.internalGame.worldIndex = world;
-            Main.internalGame.levelIndex = level;
-            Main.gameState = new InternalLoadScreen();
-            Drive.Until<InternalGame>(1000);
-            Drive.Frame();
-            return Main.internalGame.player;
+            return Drive.StartRun(Characters.getNewChar(), world, level);
         }
 
         /// <summary>A frame as Main runs it: update, then the draw passes (objects and menus act there).</summary>
