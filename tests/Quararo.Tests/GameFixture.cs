@@ -58,6 +58,20 @@ namespace Quararo.Tests
             Main.gameState.update();
         }
 
+        /// <summary>One frame as Main runs it: the update, then the draws, where level objects, the
+        /// store, the creator and character select act.</summary>
+        public static void DrawnFrame(MouseState mouse, params Keys[] keys)
+        {
+            Frame(mouse, keys);
+            Main.gameState.draw();
+            Main.gameState.secondaryDraw();
+        }
+
+        public static void DrawnFrame(params Keys[] keys)
+        {
+            DrawnFrame(new MouseState(), keys);
+        }
+
         /// <summary>A press: one frame down after a frame up.</summary>
         public static void Press(params Keys[] keys)
         {

@@ -14,20 +14,6 @@ namespace Quararo.Tests
         private static readonly MouseState Up = Drive.Mouse(ButtonState.Released);
         private static readonly MouseState Down = Drive.Mouse(ButtonState.Pressed);
 
-        /// <summary>One frame as Main runs it: update, then the draws, where the store, the creator
-        /// and character select read their input.</summary>
-        private static void Shown(MouseState mouse, params Keys[] keys)
-        {
-            Drive.Frame(mouse, keys);
-            Main.gameState.draw();
-            Main.gameState.secondaryDraw();
-        }
-
-        private static void Shown(params Keys[] keys)
-        {
-            Shown(Up, keys);
-        }
-
         /// <summary>Points the mouse at the middle of a menu button (world rectangle) and clicks.</summary>
         private static void Click(MenuState menu, Func<MenuState, Rectangle> button)
         {
@@ -70,27 +56,27 @@ namespace Quararo.Tests
             Main.screenMousePos = Vector2.Zero;
             MenuState.characterPage = 1;
             Main.gameState = Main.menuState;
-            Shown(Down);
+            Drive.DrawnFrame(Down);
             Assert.Same(Main.menuState, Main.gameState);
 
             Main.worldMousePos = Vector2.Zero;
             Click(new MenuState(), m => m.LOCATIONS_STORE_RECT);
             Assert.IsType<Store>(Main.gameState);
-            Shown(); Shown(Keys.Right);
-            Shown(); Shown(Keys.Enter);
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Right);
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);
             Assert.False(Characters.cosmonautUnlocked);
             Assert.Equal(1999, Info.totalMoney);
 
             Info.totalMoney = 2500;
-            Shown(); Shown(Keys.Enter);
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);
             Assert.True(Characters.cosmonautUnlocked);
             Assert.Equal(500, Info.totalMoney);
 
-            Shown(Keys.Escape);
+            Drive.DrawnFrame(Keys.Escape);
             Assert.Same(Main.menuState, Main.gameState);
             Main.worldMousePos = new Vector2(-600, 526);
             Main.screenMousePos = Vector2.Zero;
-            Shown(Down);
+            Drive.DrawnFrame(Down);
             Assert.IsType<InternalLoadScreen>(Main.gameState);
             Assert.IsType<Cosmonaut>(Main.internalGame.player);
         }
@@ -105,24 +91,24 @@ namespace Quararo.Tests
             Info.totalMoney = 5000;
             Main.worldMousePos = Vector2.Zero;
             Main.gameState = new Store();
-            Shown(); Shown(Keys.Enter);  // the custom character is owned already
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);  // the custom character is owned already
             Assert.Equal(5000, Info.totalMoney);
             for (int i = 0; i < 9; i++)
             {
-                Shown(); Shown(Keys.D);
+                Drive.DrawnFrame(); Drive.DrawnFrame(Keys.D);
             }
-            Shown(); Shown(Keys.Enter);  // the last one, the Diver
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);  // the last one, the Diver
             Assert.Equal(6, ((Store)Main.gameState).charIndex);
             Assert.Equal(5000 - 1900, Info.totalMoney);
 
             Main.worldMousePos = new Vector2(235, 262);  // the Extras tab
-            Shown(Up); Shown(Down);
+            Drive.DrawnFrame(Up); Drive.DrawnFrame(Down);
             Main.worldMousePos = Vector2.Zero;
-            Shown(); Shown(Keys.Enter);
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);
             Assert.True(Info.ownsLantern);
             Assert.Single(((Store)Main.gameState).storeItemExtras);  // no skin without the lantern
             Main.gameState = new Store();
-            Shown();
+            Drive.DrawnFrame();
             Assert.Equal("Campfire Skin", ((Store)Main.gameState).storeItemExtras[1].itemName);
         }
 
@@ -140,9 +126,9 @@ namespace Quararo.Tests
                 Main.worldMousePos = Vector2.Zero;
                 Click(new MenuState(), m => m.LOCATIONS_CREATION_RECT);
                 Assert.IsType<CreationMenu>(Main.gameState);
-                Shown(); Shown(Keys.LeftShift, Keys.B);
-                Shown(); Shown(Keys.O);
-                Shown(); Shown(Keys.B);
+                Drive.DrawnFrame(); Drive.DrawnFrame(Keys.LeftShift, Keys.B);
+                Drive.DrawnFrame(); Drive.DrawnFrame(Keys.O);
+                Drive.DrawnFrame(); Drive.DrawnFrame(Keys.B);
                 Assert.Equal("Bob", CustomCharacter.name);
 
                 Vector2 loadIdle = new Vector2(155, 160), loadMove = new Vector2(155, 210);
@@ -150,10 +136,10 @@ namespace Quararo.Tests
                 {
                     File.WriteAllText(picked, path);
                     Main.worldMousePos = button;
-                    Shown(Up);
-                    Shown(Down);
+                    Drive.DrawnFrame(Up);
+                    Drive.DrawnFrame(Down);
                     Main.worldMousePos = Vector2.Zero;
-                    Shown(Up);
+                    Drive.DrawnFrame(Up);
                 }
                 string idle = Png(60, 25), move = Png(80, 25);
                 Pick(loadIdle, move);
@@ -170,14 +156,14 @@ namespace Quararo.Tests
                 Assert.Equal(move, Characters.customCharMoveFileLocation);
                 Assert.True(CustomCharacter.customMoveComplete);
 
-                Shown(Keys.Escape);
+                Drive.DrawnFrame(Keys.Escape);
                 Assert.IsType<MenuState>(Main.gameState);
                 Main.screenMousePos = Vector2.Zero;
-                Shown(); Shown(Keys.Enter);  // to character select
+                Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);  // to character select
                 MenuState.characterPage = 1;
                 Main.worldMousePos = new Vector2(-600, 491);  // the custom row
-                Shown(Up);
-                Shown(Down);
+                Drive.DrawnFrame(Up);
+                Drive.DrawnFrame(Down);
                 CustomCharacter player = Assert.IsType<CustomCharacter>(Main.internalGame.player);
                 Assert.Equal("Bob", player.formalName);
                 Assert.Equal(60, CustomCharacter.idleAnim.Width);
@@ -204,11 +190,11 @@ namespace Quararo.Tests
             Characters.customCharIdleFileLocation = Path.Combine(GameFixture.ConfigDir, "gone.png");
             Characters.customCharMoveFileLocation = Path.Combine(GameFixture.ConfigDir, "gone.png");
             Main.screenMousePos = Vector2.Zero;
-            Shown(); Shown(Keys.Enter);  // to character select
+            Drive.DrawnFrame(); Drive.DrawnFrame(Keys.Enter);  // to character select
             MenuState.characterPage = 1;
             Main.worldMousePos = new Vector2(-600, 491);
-            Shown(Up);
-            Shown(Down);
+            Drive.DrawnFrame(Up);
+            Drive.DrawnFrame(Down);
             Assert.False(Characters.customCharSetup);
             Assert.Same(menu, Main.gameState);
             Assert.Equal("Custom Character is not complete or is no longer available", Main.internalGame.activeDialogueBox.message);

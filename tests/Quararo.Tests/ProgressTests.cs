@@ -20,14 +20,6 @@ namespace Quararo.Tests
             return Drive.StartRun(Characters.getNewChar(), world, level);
         }
 
-        /// <summary>A frame as Main runs it: update, then the draw passes (objects and menus act there).</summary>
-        private static void DrawnFrame(MouseState mouse, params Keys[] keys)
-        {
-            Drive.Frame(mouse, keys);
-            Main.gameState.draw();
-            Main.gameState.secondaryDraw();
-        }
-
         private static Exit ExitAt(Player player)
         {
             Exit exit = new Exit(player.ActorCenter - new Vector2(Main.exit.Width / 2, Main.exit.Height / 2));
@@ -44,7 +36,7 @@ namespace Quararo.Tests
             Assert.Equal(1, player.skillPoints);
             ExitAt(player);
 
-            DrawnFrame(new MouseState(), Keys.Enter);
+            Drive.DrawnFrame(new MouseState(), Keys.Enter);
             Assert.IsType<PointMenu>(Main.gameState);
             Assert.Equal(2, Main.internalGame.levelIndex);
             Drive.Press(Keys.Enter);
@@ -52,14 +44,14 @@ namespace Quararo.Tests
             Assert.True(player.score > 0);
 
             Main.worldMousePos = new Vector2(30, 165);
-            DrawnFrame(new MouseState());
-            DrawnFrame(Drive.Mouse(ButtonState.Pressed));
+            Drive.DrawnFrame(new MouseState());
+            Drive.DrawnFrame(Drive.Mouse(ButtonState.Pressed));
             Assert.Equal(1, skills.vitalityPoints);
             Assert.Contains("DSN", player.skills);
 
             Main.worldMousePos = new Vector2(305, 245);
-            DrawnFrame(new MouseState());
-            DrawnFrame(Drive.Mouse(ButtonState.Pressed));
+            Drive.DrawnFrame(new MouseState());
+            Drive.DrawnFrame(Drive.Mouse(ButtonState.Pressed));
             Assert.IsType<InternalLoadScreen>(Main.gameState);
             Drive.Until<InternalGame>(1000);
             Assert.Equal(1, Main.internalGame.worldIndex);
@@ -95,18 +87,25 @@ namespace Quararo.Tests
             SkillPointMenu.pointSpent = false;
             Main.gameState = Main.internalGame.skillPointMenu;
             Main.worldMousePos = new Vector2(305, 245);
-            DrawnFrame(new MouseState());
-            DrawnFrame(Drive.Mouse(ButtonState.Pressed));
+            Drive.DrawnFrame(new MouseState());
+            Drive.DrawnFrame(Drive.Mouse(ButtonState.Pressed));
             Assert.IsType<SkillPointMenu>(Main.gameState);
             Main.worldMousePos = new Vector2(30, 245);
-            DrawnFrame(new MouseState());
-            DrawnFrame(Drive.Mouse(ButtonState.Pressed));
+            Drive.DrawnFrame(new MouseState());
+            Drive.DrawnFrame(Drive.Mouse(ButtonState.Pressed));
             Main.worldMousePos = new Vector2(30, 225);
-            DrawnFrame(new MouseState());
-            DrawnFrame(Drive.Mouse(ButtonState.Pressed));
+            Drive.DrawnFrame(new MouseState());
+            Drive.DrawnFrame(Drive.Mouse(ButtonState.Pressed));
             Assert.Equal(1, Main.internalGame.skillPointMenu.damagePoints);
             Assert.Equal(0, Main.internalGame.skillPointMenu.mobilityPoints);
             Assert.Contains("TP", player.skills);
+        }
+
+        private static Rune RuneAt(Player player)
+        {
+            Rune rune = new Rune(player.ActorCenterBottom - new Vector2(Main.rune.Width / 2, Main.rune.Height / 2));
+            Main.internalGame.currentLevel.gameObjects.Add(rune);
+            return rune;
         }
 
         [Fact]
@@ -114,8 +113,7 @@ namespace Quararo.Tests
         {
             Player player = StartLevel(1, 1);
             Level level = Main.internalGame.currentLevel;
-            Rune rune = new Rune(player.ActorCenterBottom - new Vector2(Main.rune.Width / 2, Main.rune.Height / 2));
-            level.gameObjects.Add(rune);
+            Rune rune = RuneAt(player);
 
             Drive.Press(Keys.Space);
             Assert.True(rune.activated);
@@ -140,8 +138,7 @@ namespace Quararo.Tests
         {
             Player player = StartLevel(1, 1);
             Level level = Main.internalGame.currentLevel;
-            Rune rune = new Rune(player.ActorCenterBottom - new Vector2(Main.rune.Width / 2, Main.rune.Height / 2));
-            level.gameObjects.Add(rune);
+            Rune rune = RuneAt(player);
             Drive.Press(Keys.Space);
             Drive.Press(Keys.Space);
             Actor keeper = Assert.Single(level.actors, a => a.GetType().Name == "ShopKeeper");

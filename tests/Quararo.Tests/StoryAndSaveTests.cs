@@ -11,15 +11,6 @@ namespace Quararo.Tests
     {
         private static string SaveFile => Path.Combine(GameFixture.ConfigDir, "nbr", "data.nbr");
 
-        /// <summary>One frame as Main runs it: update, then the draws, where the level's objects
-        /// (chests, bottles, exits) update. Walking needs only the update.</summary>
-        private static void Step(params Keys[] keys)
-        {
-            Drive.Frame(keys);
-            Main.gameState.draw();
-            Main.gameState.secondaryDraw();
-        }
-
         /// <summary>The guide's class is internal to the game: its step is read by name.</summary>
         private static int StepOf(Actor guide)
         {
@@ -78,10 +69,10 @@ namespace Quararo.Tests
             ItemBox chest = room.gameObjects.OfType<ItemBox>().Single();
             for (int i = 0; i < 400 && Vector2.Distance(player.ActorCenterBottom, chest.center) >= 20; i++)
                 Drive.Frame(Keys.W);
-            Step(Keys.E);
+            Drive.DrawnFrame(Keys.E);
             for (int i = 0; i < 12; i++)
-                Step();
-            Step(Keys.E);
+                Drive.DrawnFrame();
+            Drive.DrawnFrame(Keys.E);
             Assert.True(room.entered);
             Assert.Empty(room.gameObjects.OfType<WineBottle>());
 
@@ -93,11 +84,11 @@ namespace Quararo.Tests
             Exit exit = room.gameObjects.OfType<Exit>().Single();
             for (int i = 0; i < 400 && Vector2.Distance(player.ActorCenter, exit.centerPos) >= 25; i++)
                 Drive.Frame(Keys.W);
-            Step(Keys.Enter);
+            Drive.DrawnFrame(Keys.Enter);
             Assert.IsType<PointMenu>(Main.gameState);
             Drive.Press(Keys.Enter);
             Drive.Until<DeathOverviewScene>(600);
-            Step(Keys.Enter);
+            Drive.DrawnFrame(Keys.Enter);
             Assert.IsType<Credits>(Main.gameState);
             Drive.Press(Keys.LeftAlt, Keys.D);
             Assert.IsType<Attributions>(Main.gameState);
