@@ -82,9 +82,11 @@ def texture(name):
     colour = hashlib.md5(name.encode()).digest()[:3]
     if name.startswith("light"):
         colour = b"\xff\xff\xff"
+    alpha = b"\xff"
     if name == "dropBanner":
-        colour = b"\x20\x18\x10"
-    pixels = (colour + b"\xff") * (w * h)
+        # translucent (premultiplied, as SpriteBatch blends): rows drawn under it stay readable
+        colour, alpha = b"\x0c\x09\x06", b"\x60"
+    pixels = (colour + alpha) * (w * h)
     return xnb("Microsoft.Xna.Framework.Content.Texture2DReader",
                struct.pack("<iIIII", 0, w, h, 1, len(pixels)) + pixels)
 
