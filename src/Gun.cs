@@ -19,13 +19,13 @@ namespace Quararo
         }
         public override void fire(float inaccuracy)
         {
-            // With skill "ENA", each shot has a 10% chance to refund one round of the current
-            // weapon's ammo type; machine guns use pistol ammo, and melee gets nothing.
-            if (Main.internalGame.player.skills.Contains("ENA"))
+            // With skill "ENA", each of the player's shots has a 10% chance to refund one round of
+            // this gun's ammo type; machine guns use pistol ammo, and melee gets nothing.
+            if (owner == Main.internalGame.player && Main.internalGame.player.skills.Contains("ENA"))
             {
                 if (Info.percentChance(10))
                 {
-                    switch (Main.internalGame.player.currentWeapon.weaponType)
+                    switch (weaponType)
                     {
                         case WeaponType.explosive: Main.internalGame.player.AMMO_explosive++; break;
                         case WeaponType.machinegun: Main.internalGame.player.AMMO_pistol += 1; break;
@@ -46,10 +46,10 @@ namespace Quararo
                 FSSET = true;
             }
             actorsCenter = ActorCenter;
-            if (automatic)
+            if (automatic || owner is Enemy)
             {
-                // An automatic weapon's timer runs down only for the player or an alerted enemy,
-                // so unalerted enemies stay loaded but idle; it stops at -1.
+                // An automatic weapon's timer, and any enemy's, runs down only for the player or an
+                // alerted enemy, so unalerted enemies stay loaded but idle; it stops at -1.
                 if (((owner is Enemy && ((Enemy)owner).alerted) || owner is Player) && fireTimer >= 0)
                 {
                     fireTimer--;
