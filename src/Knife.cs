@@ -35,9 +35,9 @@ namespace Quararo
             if (!rested && owner.facing == 1)
                 holdPos = rightHoldPos;
 
-            // While rested the vertical bob is the sine truncated to int, so it only ever takes
-            // -1, 0 or 1 pixels; while unsheathed it sits fixed one pixel up.
-            Main.spriteBatch.Draw(Main.knife, owner.position + holdPos + ((!rested)? new Vector2(0, -1):new Vector2(0, (float)(int)Math.Sin(Main.timer / 5))), null, Color.White * owner.alpha, rotation + rotationAdd, originPos, 1, owner.facing == -1 ? SpriteEffects.FlipVertically : SpriteEffects.None, layer - .01f);
+            // While rested the blade bobs up to one pixel on the sine; while unsheathed it sits
+            // fixed one pixel up.
+            Main.spriteBatch.Draw(Main.knife, owner.position + holdPos + ((!rested)? new Vector2(0, -1):new Vector2(0, (float)Math.Sin(Main.timer / 5))), null, Color.White * owner.alpha, rotation + rotationAdd, originPos, 1, owner.facing == -1 ? SpriteEffects.FlipVertically : SpriteEffects.None, layer - .01f);
             base.draw();
         }
 
@@ -75,7 +75,7 @@ namespace Quararo
                             {
                                 // Enemies closer than 15 are hit regardless of angle, so one
                                 // standing behind or on top of the owner is not missed.
-                                if (Info.between(Info.angleBetween(owner.ActorCenter, currEnemy.ActorCenter), negSwingAngle, swingAngle) || Vector2.Distance(currEnemy.ActorCenter, owner.ActorCenter) < 15)
+                                if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, currEnemy.ActorCenter) - owner.aimAngle), negSwingAngle, swingAngle) || Vector2.Distance(currEnemy.ActorCenter, owner.ActorCenter) < 15)
                                 {
                                     Main.internalGame.currentLevel.actors[i].health -= 2;
 
@@ -110,11 +110,8 @@ namespace Quararo
                             }
                         }
                     }
-                    // This runs once per actor in the level, not once per swing, so the shake
-                    // grows with the actor count and jumps to 5 per remaining iteration after the
-                    // first hit.
-                    Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * finalCamShake;
                 }
+                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * finalCamShake;
 
                 if (!noHit)
                     Main.internalGame.currentLevel.pointHolder.sharpAim = false;

@@ -36,7 +36,7 @@ namespace Quararo
                     holdPos = rightHoldPos;
                 }
             }
-            Main.spriteBatch.Draw(Main.sword, owner.position + holdPos + ((!rested ? new Vector2(0, -1) : new Vector2(0, (int)Math.Sin(Main.timer / 5)))), null, Color.White * owner.alpha, rotation + rotationAdd, originPos, 1f, owner.facing == -1 ? SpriteEffects.FlipVertically : SpriteEffects.None, layer - 0.01f);
+            Main.spriteBatch.Draw(Main.sword, owner.position + holdPos + ((!rested ? new Vector2(0, -1) : new Vector2(0, (float)Math.Sin(Main.timer / 5)))), null, Color.White * owner.alpha, rotation + rotationAdd, originPos, 1f, owner.facing == -1 ? SpriteEffects.FlipVertically : SpriteEffects.None, layer - 0.01f);
             base.draw();
         }
         public override void fire(float inaccuracy)
@@ -59,7 +59,7 @@ namespace Quararo
                     {
                         // Anything within 10 pixels is hit regardless of angle so shots right on
                         // top of the owner still count.
-                        if (Info.between(Info.angleBetween(owner.ActorCenter, pr.position), bottom, top) || Vector2.Distance(pr.position, owner.ActorCenter) < 10)
+                        if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, pr.position) - owner.aimAngle), bottom, top) || Vector2.Distance(pr.position, owner.ActorCenter) < 10)
                         {
                             // Reflected shot travels along the player's aim at 1.5 times its own
                             // speed, and ownership passes to the player so it can hurt enemies.
@@ -79,7 +79,7 @@ namespace Quararo
                         // Dead or invulnerable enemies are skipped entirely.
                         if (Vector2.Distance(enemy.ActorCenter, owner.ActorCenter) < swingRadius && enemy.alive && enemy.takesDamage)
                         {
-                            if (Info.between(Info.angleBetween(owner.ActorCenter, enemy.ActorCenter), bottom, top)
+                            if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, enemy.ActorCenter) - owner.aimAngle), bottom, top)
                                 || Vector2.Distance(enemy.ActorCenter, owner.ActorCenter) < 15)
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 4;
@@ -114,10 +114,8 @@ namespace Quararo
                             }
                         }
                     }
-                    // This runs once per actor, so the camera kick grows with the number of actors
-                    // in the level.
-                    Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * num;
                 }
+                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * num;
                 Sound.playSound(Main.sliceSfx, -0.1f, 10);
 
                 base.fire(inaccuracy);

@@ -41,7 +41,7 @@ namespace Quararo
             }
 
 
-            Main.spriteBatch.Draw(Main.poisonBlade, owner.position + holdPos + (!rested ? new Vector2(0, -1) : new Vector2(0, (int)Math.Sin(Main.timer / 5))), null, Color.White * owner.alpha, rotation + rotationAdd, originPos, 1f, owner.facing == -1 ? SpriteEffects.FlipHorizontally : SpriteEffects.None, layer - 0.01f);
+            Main.spriteBatch.Draw(Main.poisonBlade, owner.position + holdPos + (!rested ? new Vector2(0, -1) : new Vector2(0, (float)Math.Sin(Main.timer / 5))), null, Color.White * owner.alpha, rotation + rotationAdd, originPos, 1f, owner.facing == -1 ? SpriteEffects.FlipHorizontally : SpriteEffects.None, layer - 0.01f);
 
             base.draw();
         }
@@ -75,7 +75,7 @@ namespace Quararo
                         {
                             // Enemies nearer than 15 units are hit whatever their angle, so they
                             // cannot dodge by standing behind the owner.
-                            if (Info.between(Info.angleBetween(owner.ActorCenter, en.ActorCenter), angle2, angle1) || Vector2.Distance(en.ActorCenter, owner.ActorCenter) < 15)
+                            if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, en.ActorCenter) - owner.aimAngle), angle2, angle1) || Vector2.Distance(en.ActorCenter, owner.ActorCenter) < 15)
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 1;
                                 Main.internalGame.currentLevel.actors[i].poisonStack = 3;
@@ -115,13 +115,8 @@ namespace Quararo
 
                         }
                     }
-
-
-
-                    // Camera shake is applied once per actor in the list, so the shake grows with
-                    // the actor count and becomes 5 per actor after a hit.
-                    Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * impactPower;
                 }
+                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * impactPower;
 
                 if (!hit)
                 {

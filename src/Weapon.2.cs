@@ -150,9 +150,8 @@ namespace Quararo
                     holdPos = rightHoldPos;
                 }
             }
-            // While at rest the blade bobs using the integer part of sin(timer/5), which is almost
-            // always 0, with an occasional step.
-            Main.spriteBatch.Draw(Main.katana, owner.position + holdPos + (!rested ? new Vector2(0, -1) : new Vector2(0, (int)Math.Sin(Main.timer / 5))), null, Color.White*owner.alpha, rotation + rotationAdd,
+            // While at rest the blade bobs up to one pixel on sin(timer/5).
+            Main.spriteBatch.Draw(Main.katana, owner.position + holdPos + (!rested ? new Vector2(0, -1) : new Vector2(0, (float)Math.Sin(Main.timer / 5))), null, Color.White*owner.alpha, rotation + rotationAdd,
                 originPos, 1, owner.facing == -1 ? SpriteEffects.FlipHorizontally : SpriteEffects.None, layer - 0.01f);
             base.draw();
         }
@@ -189,7 +188,7 @@ namespace Quararo
                     // speed and become the player's.
                     if (Vector2.Distance(thec.position, owner.ActorCenter) < swingRadius)
                     {
-                        if ((Info.between(Info.angleBetween(owner.ActorCenter, thec.position), aimAngle3, aimAngle2) ||
+                        if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, thec.position) - owner.aimAngle), aimAngle3, aimAngle2) ||
                             Vector2.Distance(thec.position, owner.ActorCenter) < 10f))
                         {
                             Main.internalGame.currentLevel.projectiles[j].velocity =
@@ -210,7 +209,7 @@ namespace Quararo
                         {
                             // Enemies are hit in the front arc or within 15 units in any
                             // direction. Each hit costs 4 health.
-                            if ((Info.between(Info.angleBetween(owner.ActorCenter, enem.ActorCenter), aimAngle3, aimAngle2) ||
+                            if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, enem.ActorCenter) - owner.aimAngle), aimAngle3, aimAngle2) ||
                                 Vector2.Distance(enem.ActorCenter, owner.ActorCenter) < 15f))
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 4;
@@ -244,10 +243,8 @@ namespace Quararo
                             }
                         }
                     }
-                    // This sits inside the actor loop, so the camera is pushed along the aim once
-                    // for each actor. With 10 actors and a hit, that is a push of 50 units.
-                    Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * (float)camCounter;
                 }
+                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * (float)camCounter;
                 Sound.playSound(Main.sliceSfx, -0.1f, 10);
                 base.fire(inaccuracy);
             }
