@@ -37,12 +37,12 @@ namespace Quararo
             base.activate();
             // Counts pickup attempts, including ammo-only ones.
             Main.internalGame.currentLevel.pointHolder.weaponHandler++;
-            // A matching name refills ammo instead of picking up a duplicate. A null slot makes
-            // the name lookup throw, the catch swallows it, and control falls through to the
-            // normal pickup.
+            // A matching name refills ammo instead of picking up a duplicate. An empty slot 0 is
+            // passed over; an empty slot 1 makes the name lookup throw, the catch swallows it, and
+            // control falls through to the normal pickup.
             try
             {
-                if (weapon.formalName.Equals(Main.internalGame.player.weapons[0].formalName))
+                if (Main.internalGame.player.weapons[0] != null && weapon.formalName.Equals(Main.internalGame.player.weapons[0].formalName))
                 {
                     AmmoBox.giveAmmo(Main.internalGame.player.weapons[0].weaponType);
                     Main.internalGame.currentLevel.gameObjects.Remove(this);
