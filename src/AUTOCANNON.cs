@@ -51,9 +51,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The ammo check reads the game's player but takes ammo from owner, so this only
-                // lines up when the owner is that player.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 15);
                     owner.AMMO_pistol--;
@@ -61,7 +59,7 @@ namespace Quararo
                     Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy), position +
                     Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1), projectileSpeed*1.095f, owner, 1));
                     Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5;
-                    Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

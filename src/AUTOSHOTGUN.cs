@@ -49,7 +49,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                if (Main.internalGame.player.AMMO_shells != 0)
+                if (owner.AMMO_shells != 0)
                 {
                     Sound.playSound(Main.shotgunSfx, 0.4f);
                     owner.AMMO_shells--;

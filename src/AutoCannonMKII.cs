@@ -55,8 +55,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The ammo check reads the player's ammo but the decrement is on the owner.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 15);
                     owner.AMMO_pistol--;
@@ -66,8 +65,8 @@ namespace Quararo
                     Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1f, 1f), projectileSpeed * 1.095f, owner, 1));
                     // Camera kicks 5 px along the aim direction per shot.
                     Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5;
-                    // Recoil pushes the player backwards, opposite the aim.
-                    Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    // Recoil pushes the owner backwards, opposite the aim.
+                    owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

@@ -94,8 +94,7 @@ namespace Quararo
                 // are not throttled.
                 if (spinup == fireStart)
                 {
-                    // The ammo check reads the player's count, but the ammo is taken from owner.
-                    if (Main.internalGame.player.AMMO_pistol != 0)
+                    if (owner.AMMO_pistol > 0)
                     {
                         Sound.playSound(Main.pistolSfx, 1.0f, 20);
                         // Two rounds are charged on 90% of volleys, and a volley fires two
@@ -107,12 +106,12 @@ namespace Quararo
                         Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + new Vector2(0, 2) + Info.PolarToVector2(Main.chaingun.Width + holdDistance, rotation, 1, 1.0f)));
                         // The first bullet uses a cone two thirds as wide as the second's, so each
                         // volley pairs a tighter shot with a looser one.
-                        Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy / 1.5f), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1.0f), projectileSpeed + 0.9f, owner, 1.0f));
-                        Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1.0f), projectileSpeed + 0.9f, owner, 1.0f));
-                        // The camera kicks 5 units along the aim, and the player is pushed back by
+                        Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy / 1.5f), position + Info.PolarToVector2(Main.chaingun.Width, rotation, 1, 1.0f), projectileSpeed + 0.9f, owner, 1.0f));
+                        Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy), position + Info.PolarToVector2(Main.chaingun.Width, rotation, 1, 1.0f), projectileSpeed + 0.9f, owner, 1.0f));
+                        // The camera kicks 5 units along the aim, and the owner is pushed back by
                         // recoil.
                         Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5;
-                        Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                        owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                         base.fire(inaccuracy);
                     }
                     else

@@ -50,8 +50,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // Checks the player's pistol ammo but decrements the owner's.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.pistol2, 15);
                     owner.AMMO_pistol--;

@@ -50,9 +50,7 @@ namespace Quararo
             // fireTimer resets even on a dry fire, so the empty click also waits a full fireSpeed.
             if (fireTimer <= 0)
             {
-                // Ammo is checked on the player but taken from owner. These match only when the
-                // owner is the player.
-                if (Main.internalGame.player.AMMO_shells >= 2)
+                if (owner.AMMO_shells >= 2)
                 {
                     Main.shotgunSfx.Play();
                     owner.AMMO_shells -= 2;

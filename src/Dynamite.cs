@@ -47,7 +47,7 @@ namespace Quararo
 
         public override void draw()
         {
-            if (Main.internalGame.player.AMMO_explosive != 0 && fireTimer < 0)
+            if (owner.AMMO_explosive != 0 && fireTimer < 0)
             {
                 Main.spriteBatch.Draw(Main.dynamite, position + (owner.facing == -1 ? new Vector2(0,-5) : Vector2.Zero), null, owner.color * owner.alpha, rotation, new Vector2(2, 8), 1, owner.facing == -1 ? SpriteEffects.FlipVertically : SpriteEffects.None, layer - 0.01f);
             }
@@ -57,7 +57,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                if (Main.internalGame.player.AMMO_explosive != 0)
+                if (owner.AMMO_explosive != 0)
                 {
                     owner.AMMO_explosive--;
                     // Damage 3, uses a third of the given inaccuracy, and does not explode on wall

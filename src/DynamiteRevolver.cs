@@ -46,9 +46,7 @@ namespace Quararo
             if (fireTimer <= 0)
 
             {
-                // Checks the player's ammo but takes it from the owner; the two are the same only
-                // when the player holds the gun.
-                if (Main.internalGame.player.AMMO_explosive != 0)
+                if (owner.AMMO_explosive != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 15);
                     owner.AMMO_explosive--;
@@ -56,10 +54,10 @@ namespace Quararo
                     // Half of the random cone is applied, and the projectile is 0.5 faster than
                     // the given speed.
                     Main.internalGame.currentLevel.projectiles.Add(new DynamiteProjectile(rotation + Info.randomCone(inaccuracy) / 2, position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1), projectileSpeed + 0.5f, owner, 1, false));
-                    // The camera kicks forward along the aim while the player is pushed backward
+                    // The camera kicks forward along the aim while the owner is pushed backward
                     // by recoil.
                     Camera2D.cameraPos += new Microsoft.Xna.Framework.Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5;
-                    Main.internalGame.player.velocity -= new Microsoft.Xna.Framework.Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    owner.velocity -= new Microsoft.Xna.Framework.Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

@@ -46,10 +46,10 @@ namespace Quararo
                 // Volume falls off with distance to the player, here over 450 units.
                 Sound.playSound(Main.pistolSfx, 1, 20, Info.volumeFromDistance(position, Main.internalGame.player.position, 450, 1));
 
-                Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + Info.PolarToVector2(Main.autocannon.Width + holdDistance, rotation, 1, 1)));
+                Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + Info.PolarToVector2(Main.enemyPistol.Width + holdDistance, rotation, 1, 1)));
 
                 // Enemy shots use no ammo; the timer alone limits them.
-                Main.internalGame.currentLevel.projectiles.Add(new EnemyProjectile(rotation + Info.randomCone(inaccuracy), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1), projectileSpeed, owner ,1, Color.White));
+                Main.internalGame.currentLevel.projectiles.Add(new EnemyProjectile(rotation + Info.randomCone(inaccuracy), position + Info.PolarToVector2(Main.enemyPistol.Width, rotation, 1, 1), projectileSpeed, owner ,1, Color.White));
                 fireTimer = fireSpeed;
                 // Recoil pushes the owner opposite the aim direction.
                 owner.velocity -= new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * recoil;

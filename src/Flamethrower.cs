@@ -58,8 +58,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The ammo check reads the player's ammo while the decrement is on the owner.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.fireLitSfx, 50);
                     if (Info.percentChance(15))
@@ -73,7 +72,7 @@ namespace Quararo
                     // times the base speed.
                     Main.internalGame.currentLevel.projectiles.Add(new FlamethrowerFlameProjectile(rotation + Info.randomCone(inaccuracy), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1f, 1f), projectileSpeed * 1.095f, owner,damageOverride));
                     // recoil is 0, so this push has no effect unless recoil is changed.
-                    Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

@@ -52,9 +52,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // Reads the global player's ammo but spends the owner's, so it only behaves
-                // correctly when the owner is the player.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.pistol2, -.4f, 15);
                     owner.AMMO_pistol--;

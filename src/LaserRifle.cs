@@ -60,9 +60,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // Ammo is read from the player but taken from the owner, so an enemy owner is
-                // limited by the player's pistol ammo.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.laserSfx, 20f, 10, 0.4f);
                     owner.AMMO_pistol--;
@@ -74,8 +72,8 @@ namespace Quararo
                         projectileSpeed, owner, 1f));
                     Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation),
                         (float)Math.Sin(rotation)) * 5;
-                    // Recoil always pushes the player, whoever holds the gun.
-                    Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    // Recoil pushes the owner, opposite the aim.
+                    owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

@@ -58,9 +58,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The ammo check reads the player's count but the shot spends the owner's, so the
-                // two only match when the owner is the player.
-                if (Main.internalGame.player.AMMO_rifle != 0)
+                if (owner.AMMO_rifle != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 20);
                     owner.AMMO_rifle--;

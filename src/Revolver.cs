@@ -38,7 +38,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.5f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.5f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             base.update(ActorCenter, aimAngle, projectileSpeed);
@@ -53,8 +53,7 @@ namespace Quararo
             {
               
                 
-                    // The check reads the player's ammo, but the round is taken from owner.
-                    if (Main.internalGame.player.AMMO_pistol != 0)
+                    if (owner.AMMO_pistol != 0)
                     {
                         shots++;
                         Sound.playSound(Main.pistol2, -0.5f);

@@ -5,7 +5,7 @@ using System;
 namespace Quararo
 {
     /// <summary>
-    /// Automatic rifle with a long cooldown that uses the player's rifle ammo.
+    /// Automatic rifle with a long cooldown that uses its owner's rifle ammo.
     /// </summary>
     public class Rifle : Gun
     {
@@ -51,9 +51,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The ammo check reads the player's count but decrements the owner's. The two only
-                // match when the owner is the player.
-                if (Main.internalGame.player.AMMO_rifle != 0)
+                if (owner.AMMO_rifle != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 20);
                     owner.AMMO_rifle--;

@@ -60,9 +60,7 @@ namespace Quararo
             if (fireTimer <= 0)
             {
                
-                // The check reads the player's explosive ammo, but the decrement is applied to the
-                // owner.
-                if (Main.internalGame.player.AMMO_explosive != 0)
+                if (owner.AMMO_explosive != 0)
                 {
                     Sound.playSound(Main.pistolSfx, -1f);
                     owner.AMMO_explosive--;
@@ -71,8 +69,8 @@ namespace Quararo
                     Main.internalGame.currentLevel.projectiles.Add(new Rocket(rotation + Info.randomCone(inaccuracy / 3), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1), 0.8f, owner, 1f));
                     // Shifts the camera 5 units along the shot direction to give a kick.
                     Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5f;
-                    // Recoil always pushes the player, even when the owner is someone else.
-                    Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    // Recoil pushes the owner, opposite the shot.
+                    owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

@@ -53,9 +53,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // Checks the player's rifle ammo but takes the ammo from the owner; these are the
-                // same only when the player holds this weapon.
-                if (Main.internalGame.player.AMMO_rifle > 0)
+                if (owner.AMMO_rifle > 0)
                 {
                     Sound.playSound(Main.sawSfx, 0, 20, 0.4f);
                     owner.AMMO_rifle--;

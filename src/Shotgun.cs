@@ -46,8 +46,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The check reads the player's shells, but the shell is taken from owner.
-                if (Main.internalGame.player.AMMO_shells != 0)
+                if (owner.AMMO_shells != 0)
                 {
                     Sound.playSound(Main.pistolSfx, -0.5f, 10);
                     owner.AMMO_shells -= 1;

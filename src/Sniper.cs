@@ -81,8 +81,7 @@ public override void fire(float inaccuracy)
 {
 if (fireTimer <= 0)
 {
-// The ammo check reads the main player's rifle ammo but the shot decrements the owner's.
-if (Main.internalGame.player.AMMO_rifle != 0)
+if (owner.AMMO_rifle != 0)
 {
 Sound.playSound(Main.rifle2Sfx, 20);
 owner.AMMO_rifle--;

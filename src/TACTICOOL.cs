@@ -50,9 +50,7 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // The player's ammo is checked but owner's ammo is the one taken, which is the
-                // same only when the owner is the player.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 15);
                     owner.AMMO_pistol--;

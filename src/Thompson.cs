@@ -48,19 +48,17 @@ namespace Quararo
         {
             if (fireTimer <= 0)
             {
-                // Ammo is checked on the player but taken from the owner, so this assumes the
-                // player holds it.
-                if (Main.internalGame.player.AMMO_pistol != 0)
+                if (owner.AMMO_pistol != 0)
                 {
                     Sound.playSound(Main.pistolSfx, 0.4f, 15);
                     owner.AMMO_pistol--;
-                    Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + Info.PolarToVector2(Main.autocannon.Width + holdDistance, rotation, 1, 1)));
+                    Main.internalGame.currentLevel.animinis.Add(new GunFlash(actorsCenter + Info.PolarToVector2(Main.thompson.Width + holdDistance, rotation, 1, 1)));
 
                     // Fires 1.3x faster shots with the spread divided by 1.5.
-                    Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy / 1.5f), position + Info.PolarToVector2(Main.autocannon.Width, rotation, 1, 1), projectileSpeed * 1.3f, owner ,1));
+                    Main.internalGame.currentLevel.projectiles.Add(new Bullet(rotation + Info.randomCone(inaccuracy / 1.5f), position + Info.PolarToVector2(Main.thompson.Width, rotation, 1, 1), projectileSpeed * 1.3f, owner ,1));
                     // Camera kick of 5 units along the aim direction.
                     Camera2D.cameraPos += new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 5;
-                    Main.internalGame.player.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
+                    owner.velocity -= new Vector2((float)Math.Cos(rotation) * recoil, (float)Math.Sin(rotation) * recoil);
                     base.fire(inaccuracy);
                 }
                 else

@@ -40,9 +40,7 @@ namespace Quararo
 
         public override void draw()
         {
-            // Ammo is read from the main player but taken from the owner, so both must be the same
-            // actor for the preview and the count to agree.
-            if (Main.internalGame.player.AMMO_explosive != 0 && fireTimer < 0)
+            if (owner.AMMO_explosive != 0 && fireTimer < 0)
                 Main.spriteBatch.Draw(Main.tripMineFront, owner.ActorCenter, owner.color * owner.alpha);
         }
 
@@ -51,7 +49,7 @@ namespace Quararo
             // At zero or below the mine is ready. Each throw resets the timer to 100 ticks.
             if (fireTimer <= 0)
             {
-                if (Main.internalGame.player.AMMO_explosive != 0)
+                if (owner.AMMO_explosive != 0)
                 {
                     owner.AMMO_explosive--;
                     Main.internalGame.currentLevel.projectiles.Add(new TripMineInstance(this.rotation + Info.randomCone(inaccuracy), owner.ActorCenterBottom + Info.PolarToVector2(0, rotation, 1, 0.5f), projectileSpeed, owner));
