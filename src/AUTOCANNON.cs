@@ -34,9 +34,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // The position uses the rotation from the previous frame, since rotation is set after
-            // it.
-            position = (Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter);
+            position = (Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter);
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             base.update(ActorCenter, aimAngle, projectileSpeed);

@@ -24,14 +24,10 @@ namespace Quararo
             formalName = "Auto Cannon MK II";
         }
 
-        /// <summary>
-        /// Position is computed from the previous frame's rotation before the new aim angle is
-        /// stored.
-        /// </summary>
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
 
-            position = Info.PolarToVector2(holdDistance, rotation, 1f, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1f, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
 

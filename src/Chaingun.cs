@@ -40,7 +40,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed) 
         {
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             // The ratio runs from 0 at rest to 1 at full spin. With fireStart 30 and spinup 15 it

@@ -28,9 +28,7 @@ namespace Quararo
         }
         public override void update(Microsoft.Xna.Framework.Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Position is computed from the previous frame's rotation, since rotation is assigned
-            // after it.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             base.update(ActorCenter, aimAngle, projectileSpeed);

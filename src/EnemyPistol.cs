@@ -27,9 +27,7 @@ namespace Quararo
         }
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Position uses the previous frame's rotation because rotation is set afterwards, so
-            // the gun lags aim by one frame.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             base.update(ActorCenter, aimAngle,projectileSpeed);

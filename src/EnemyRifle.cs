@@ -157,9 +157,7 @@ namespace Quararo
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
            
-            // Position uses the rotation from the previous frame, because rotation is updated just
-            // after.
-            position = Info.PolarToVector2(holdDistance, rotation, 1.0f, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1.0f, 0.3f) + ActorCenter;
 
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;

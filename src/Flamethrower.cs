@@ -34,7 +34,7 @@ namespace Quararo
 
             }
 
-            position = Info.PolarToVector2(holdDistance, rotation, 1f, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1f, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
 

@@ -31,9 +31,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Uses last frame's rotation because it is assigned afterwards, so the gun trails the
-            // aim by one tick.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, .5f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, .5f) + ActorCenter;
 
             this.projectileSpeed = projectileSpeed;
 

@@ -37,7 +37,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter;
             // Shots travel 2 faster than the given speed, but the base class gets the unchanged
             // value.
             this.projectileSpeed = projectileSpeed + 2;

@@ -28,7 +28,7 @@ namespace Quararo
 		}
 		public override void update (Vector2 ActorCenter,float aimAngle, float projectileSpeed)
 		{
-			position = Info.PolarToVector2(holdDistance,rotation,1,.5f)+ActorCenter;//update position
+			position = Info.PolarToVector2(holdDistance,aimAngle,1,.5f)+ActorCenter;//update position
 			this.projectileSpeed = projectileSpeed;
 			rotation = aimAngle; //Aim the gun
 			base.update (ActorCenter,aimAngle, projectileSpeed);

@@ -28,9 +28,7 @@ namespace Quararo
 		}
 		public override void update (Vector2 ActorCenter,float aimAngle, float projectileSpeed)
 		{
-			// Position is computed from last frame's rotation, before rotation takes the new aim
-			// angle below, so the gun trails the aim by one update.
-			position = Info.PolarToVector2(holdDistance,rotation,1,.5f)+ActorCenter;//update position
+			position = Info.PolarToVector2(holdDistance,aimAngle,1,.5f)+ActorCenter;//update position
 			this.projectileSpeed = projectileSpeed;
 			rotation = aimAngle; //Aim the gun
 			base.update (ActorCenter,aimAngle, projectileSpeed);

@@ -29,9 +29,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Position uses the previous rotation, because rotation is only updated on the next
-            // line.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.5f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.5f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
 
             rotation = aimAngle;

@@ -31,9 +31,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Uses the rotation from the previous frame because rotation is set to aimAngle only
-            // after this line.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             

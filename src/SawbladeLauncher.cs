@@ -35,9 +35,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Position uses the rotation from the previous tick, since rotation is set after this
-            // line.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.5f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.5f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
 

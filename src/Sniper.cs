@@ -32,7 +32,7 @@ STAT_RANGE = 5;
 }
 public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
 {
-position = Info.PolarToVector2(holdDistance, rotation, 1, 0.5f) + ActorCenter - new Vector2(0, 2);
+position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.5f) + ActorCenter - new Vector2(0, 2);
 // Bullets travel at twice the speed passed in by the owner.
 this.projectileSpeed = projectileSpeed * 2;
 rotation = aimAngle;

@@ -34,7 +34,7 @@ namespace Quararo
 
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            position = (Info.PolarToVector2(holdDistance, rotation, 1, 0.5f) + ActorCenter);
+            position = (Info.PolarToVector2(holdDistance, aimAngle, 1, 0.5f) + ActorCenter);
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
 

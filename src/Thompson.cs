@@ -33,8 +33,7 @@ namespace Quararo
         }
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
-            // Same one-frame aim lag as the other guns: position uses the old rotation.
-            position = Info.PolarToVector2(holdDistance, rotation, 1, 0.3f) + ActorCenter;
+            position = Info.PolarToVector2(holdDistance, aimAngle, 1, 0.3f) + ActorCenter;
             this.projectileSpeed = projectileSpeed;
             rotation = aimAngle;
             base.update(ActorCenter, aimAngle,projectileSpeed);
