@@ -25,11 +25,9 @@ namespace Quararo
             base.update(level);
             speed += 0.1f;
 
-            // The smoke interval shrinks as speed grows: at speed 5, a cloud every 10 ticks. At
-            // speed 14 the modulus is 1, so a cloud spawns every tick. At 15 it is zero and
-            // Main.timer % 0 throws DivideByZeroException, so the starting speed and flight time
-            // must keep (int)(15 - speed) at 1 or more.
-            if (Main.timer % (int)(15 - speed) == 0)
+            // The smoke interval shrinks as speed grows: at speed 5, a cloud every 10 ticks. From
+            // speed 14 on the modulus stays at 1, so a cloud spawns every tick.
+            if (Main.timer % Math.Max(1, (int)(15 - speed)) == 0)
             {
                 Main.internalGame.currentLevel.animinis.Add(new Cloud(position + new Vector2(0, -10) + velocity));
             }
