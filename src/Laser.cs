@@ -49,12 +49,11 @@ namespace Quararo
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(this.position, Color.White * 0.5f));
                 bounced = true;
             }
+            // A wall behind means the laser already moves away from it: only the angle is
+            // refreshed, with no bounce and no impact effect.
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) is Wall)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
-                Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(this.position, Color.White * 0.5f));
-                bounced = true;
             }
 
 
@@ -70,9 +69,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) is Wall)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
-                Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(this.position, Color.White * 0.5f));
-                bounced = true;
             }
 
             move();

@@ -24,5 +24,48 @@ namespace Quararo.Tests
             Assert.DoesNotContain(rocket, level.projectiles);
             Assert.True(rocket.speed > 14);
         }
+
+        /// <summary>A laser of the player's, as the Phaser fires it, put where the test needs it.</summary>
+        private static Laser LaserOf(Player player, float angle, Vector2 position)
+        {
+            Laser laser = new Laser(angle, position, 7f, player, 1);
+            player.currentLevel.projectiles.Add(laser);
+            player.currentLevel.animinis.Clear();
+            return laser;
+        }
+
+        [Fact]
+        public void ALaserFiredAwayFromAWallDoesNotHitItsShooter()
+        {
+            Player player = Room.Enter(new Cosmonaut());
+            Level level = player.currentLevel;
+            // The room's left wall ends at x 525; the shooter stands against it, firing right.
+            player.ActorCenter = new Vector2(535, 625);
+            Laser laser = LaserOf(player, 0, new Vector2(528, 625));
+            Vector2 push = player.velocity;
+
+            laser.update(level);
+            laser.update(level);
+            Assert.Contains(laser, level.projectiles);
+            Assert.Equal(push, player.velocity);
+            Assert.DoesNotContain(level.animinis, a => a is BulletDestroy);
+        }
+
+        [Fact]
+        public void ALaserBouncingOffAWallMakesOneImpact()
+        {
+            Player player = Room.Enter(new Cosmonaut());
+            Level level = player.currentLevel;
+            // The room's right wall starts at x 825 and its bottom wall at y 825.
+            Laser laser = LaserOf(player, 0, new Vector2(820, 700));
+            laser.update(level);
+            Assert.True(laser.velocity.X < 0);
+            Assert.Single(level.animinis, a => a is BulletDestroy);
+
+            laser = LaserOf(player, MathHelper.PiOver2, new Vector2(700, 820));
+            laser.update(level);
+            Assert.True(laser.velocity.Y < 0);
+            Assert.Single(level.animinis, a => a is BulletDestroy);
+        }
     }
 }
