@@ -38,8 +38,6 @@ namespace Quararo
                 usable = false;
                 level.animinis.Add(new BulletDestroy(position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), Color.White));
                 Sound.playSound(Main.wallImpactSfx, 10);
-                // The bullet is removed here but still moves and checks actors for the rest of
-                // this update.
                 level.projectiles.Remove(this);
                 if (!damageDone)
                 {
@@ -49,7 +47,9 @@ namespace Quararo
             }
 
             move();
-            checkActors();
+            // Skipped after a wall hit so a removed bullet cannot still deal damage this tick.
+            if (usable)
+                checkActors();
         }
         public override void draw()
         {
@@ -65,7 +65,7 @@ namespace Quararo
         public void checkActors()
         {
             Level level = owner.currentLevel;
-            for (int i = 0; i < level.actors.Count; i++)
+            for (int i = 0; i < level.actors.Count && usable; i++)
             {
                 // Damage applies only when a Player owns the bullet; with any other owner this
                 // loop never hits anything.
@@ -78,8 +78,8 @@ namespace Quararo
                         level.actors[i].health -= damage + Main.internalGame.player.additionalDamage;
                         level.actors[i].cryTimer = 10;
 
-                        // Only the first enemy this bullet touches adds to enemyHits; later
-                        // overlaps still deal damage.
+                        // Only the first enemy this bullet touches adds to enemyHits; an actor
+                        // that does not stop bullets lets it on to deal damage again.
                         if (!damageDone)
                         {
                             level.pointHolder.enemyHits++;
@@ -95,6 +95,11 @@ namespace Quararo
                         Sound.playSound(Main.bloodSfx, 50);
                         Sound.playSound(Main.wallImpactSfx, 10);
 
+                        if (level.actors[i].bulletStop)
+                        {
+                            level.projectiles.Remove(this);
+                            usable = false;
+                        }
 
                         // The owner was already checked to be a Player, so this cast cannot fail
                         // here.

@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace Quararo.Tests
@@ -8,6 +9,25 @@ namespace Quararo.Tests
     {
         public ProjectileFindTests(GameFixture fixture)
         {
+        }
+
+        [Fact]
+        public void ARifleShotHitsAnEnemyOnce()
+        {
+            Player player = Room.Enter(new Bandit());
+            player.weapons[0] = new Rifle(player);
+            player.AMMO_rifle = 5;
+            Outlaw outlaw = new Outlaw(player.position + new Vector2(50, 0));
+            player.currentLevel.actors.Add(outlaw);
+            Room.Frame();
+
+            for (int i = 0; i < 16; i++)
+            {
+                Main.screenMousePos = Vector2.Transform(outlaw.ActorCenter, Camera2D.GetTransformation(Camera2D.cameraPos, Camera2D.cameraZoom, Camera2D.cameraRotation));
+                Room.Frame(Drive.Mouse(i == 4 ? ButtonState.Pressed : ButtonState.Released));
+            }
+            Assert.Equal(4, player.AMMO_rifle);
+            Assert.Equal(2, outlaw.health);
         }
 
         [Fact]
