@@ -26,11 +26,11 @@ namespace Quararo
             // tile.
             if (level.getTileAt(position.X, position.Y + 12) is Wall)
             {
-                // An already souled bullet hitting a wall keeps usable and makes no impact effect,
-                // but it is still removed and counted as a miss.
+                // An already souled bullet hitting a wall makes no impact effect, but it is still
+                // removed and counted as a miss.
+                usable = false;
                 if (souled == false)
                 {
-                    usable = false;
                     Sound.playSound(Main.wallImpactSfx, 20);
 
                     level.animinis.Add(new BulletDestroy(position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), Color.White));
@@ -75,7 +75,7 @@ namespace Quararo
         public void checkActors()
         {
             Level temp = owner.currentLevel;
-            for (int i = 0; i < temp.actors.Count; i++)
+            for (int i = 0; i < temp.actors.Count && usable; i++)
             {
                 if (temp.actors[i].takesDamage && temp.actors[i] is Enemy && owner is Player && (temp.actors[i]).alive && Vector2.Distance(temp.actors[i].ActorCenter, this.position) < temp.actors[i].hitCircleRadius)
                 {
@@ -91,7 +91,10 @@ namespace Quararo
                     Sound.playSound(Main.wallImpactSfx, 10);
 
                     if (temp.actors[i].bulletStop)
+                    {
                         temp.projectiles.Remove(this);
+                        usable = false;
+                    }
 
                     // Cast needs no type check because the earlier owner is Player test must pass
                     // to reach here.

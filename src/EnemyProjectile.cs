@@ -68,7 +68,7 @@ namespace Quararo
             Level level = owner.currentLevel;
             if (owner is Player)
             {
-                for (int i = 0; i < level.actors.Count; i++)
+                for (int i = 0; i < level.actors.Count && usable; i++)
                 {
                     if (level.actors[i].takesDamage && level.actors[i] is Enemy)
                     {
@@ -96,6 +96,7 @@ namespace Quararo
                                     if (level.actors[i].bulletStop)
                                     {
                                         level.projectiles.Remove(this);
+                                        usable = false;
                                     }
 
                                     if (((Player)owner).skills.Contains("TP"))
@@ -136,7 +137,7 @@ namespace Quararo
                     }
                 }
             }
-            if (Main.internalGame.player.alive)
+            if (usable && Main.internalGame.player.alive)
             {
                 // The player is immune only while dashing at exactly dashSpeed 0.95. Any other
                 // dash speed still takes hits.

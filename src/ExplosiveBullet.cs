@@ -26,10 +26,9 @@ namespace Quararo
             // removed even when souled, but without sound or effect.
             if (level.getTileAt(position.X, position.Y + 14) is Wall)
             {
-                    
+                usable = false;
                 if (!souled)
                 {
-                    usable = false;
                     Sound.playSound(Main.wallImpactSfx, 20);
 
                     level.animinis.Add(new BulletDestroy(position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), Color.White));
@@ -63,7 +62,7 @@ namespace Quararo
         {
             Level currentLevel = owner.currentLevel;
 
-            for (int i = 0; i < currentLevel.actors.Count; i++)
+            for (int i = 0; i < currentLevel.actors.Count && usable; i++)
             {
                 // Only player-fired bullets hurt, and only living, damageable enemies.
                 if (currentLevel.actors[i].takesDamage && currentLevel.actors[i] is Enemy && owner is Player 
@@ -91,7 +90,10 @@ namespace Quararo
                         // If the target doesn't stop bullets, this one keeps going and can hit
                         // more enemies.
                         if (currentLevel.actors[i].bulletStop)
+                        {
                             currentLevel.projectiles.Remove(this);
+                            usable = false;
+                        }
 
 
                         if (currentLevel.actors[i].health <= 0)

@@ -115,9 +115,9 @@ namespace Quararo
                 Sound.playSound(Main.bloodSfx, 50);
                 Sound.playSound(Main.wallImpactSfx, 10);
                 level.projectiles.Remove(this);
-                
+                usable = false;
             }
-            for (int i = 0; i < level.actors.Count; i++)
+            for (int i = 0; i < level.actors.Count && usable; i++)
             {
                 // Enemies are hit only by lasers the player owns.
                 if ((level.actors[i].takesDamage) && (level.actors[i] is Enemy) && (owner is Player) && (level.actors[i].alive) && (Vector2.Distance(level.actors[i].ActorCenter, this.position) < level.actors[i].hitCircleRadius))
@@ -140,6 +140,7 @@ namespace Quararo
                     if (level.actors[i].bulletStop)
                     {
                         level.projectiles.Remove(this);
+                        usable = false;
                     }
                     // This cast relies on the owner check above, which guarantees owner is a
                     // Player.

@@ -219,7 +219,7 @@ namespace Quararo
         public void checkActors()
         {
             Level level = owner.currentLevel;
-            for (int i = 0; i < level.actors.Count; i++)
+            for (int i = 0; i < level.actors.Count && usable; i++)
             {
                 if (level.actors[i].takesDamage && level.actors[i] as Enemy != null && owner as Player != null && level.actors[i].alive && Vector2.Distance(level.actors[i].ActorCenter, position) < level.actors[i].hitCircleRadius)
                 {
@@ -233,8 +233,8 @@ namespace Quararo
                     level.actors[i].velocity += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * (speed * 100);
                     Sound.playSound(Main.bloodSfx, 50);
                     Sound.playSound(Main.wallImpactSfx, 10);
-                    // The shot is removed, but the loop keeps going through the remaining actors.
                     level.projectiles.Remove(this);
+                    usable = false;
                     // This cast to Player holds because the condition above already requires a
                     // Player owner.
                     if (((Player)owner).skills.Contains("TP") && Info.percentChance(30)) { level.actors[i].poisonStack = 1; }

@@ -145,7 +145,7 @@ namespace Quararo
             // Uses the owner's level, not the level passed in. Only shots owned by a Player can
             // hurt enemies.
             Level level = owner.currentLevel;
-            for (int i = 0; i < level.actors.Count; i++)
+            for (int i = 0; i < level.actors.Count && usable; i++)
             {
                 if(level.actors[i].takesDamage)
                 if(level.actors[i] is Enemy)
@@ -169,6 +169,7 @@ namespace Quararo
                         level.pointHolder.enemyHits++;
                         level.actors[i].cryTimer = 10;
                         level.projectiles.Remove(this);
+                        usable = false;
                     }
                     // Push grows with the remaining speed: speed 10 gives 0.1 per frame of
                     // contact.

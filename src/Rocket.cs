@@ -35,11 +35,10 @@ namespace Quararo
             // Walls are probed 9 pixels below the position.
             if (level.getTileAt(position.X, position.Y + 9f) is Wall)
             {
-                // A souled rocket keeps usable set, so it can still hit actors after this
-                // explosion.
+                // A souled rocket makes no impact sound or effect, but it is still removed.
+                usable = false;
                 if (!souled)
                 {
-                    usable = false;
                     Sound.playSound(Main.wallImpactSfx, 20);
                     level.animinis.Add(new BulletDestroy(position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), Color.White));
                 }
@@ -86,7 +85,7 @@ namespace Quararo
         public void checkActors()
         {
             Level currLevel = owner.currentLevel;
-            for (int i = 0; i < currLevel.actors.Count; i++)
+            for (int i = 0; i < currLevel.actors.Count && usable; i++)
             {
                 if (currLevel.actors[i].takesDamage && currLevel.actors[i] is Enemy && owner is Player)
                 {
@@ -115,6 +114,7 @@ namespace Quararo
                         if (currLevel.actors[i].bulletStop)
                         {
                             currLevel.projectiles.Remove(this);
+                            usable = false;
                         }
 
                         if ((owner as Player).skills.Contains("TP"))

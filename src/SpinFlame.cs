@@ -93,7 +93,7 @@ namespace Quararo
             {
                 // The loop keeps going after a hit. Unless the target sets bulletStop, one flame
                 // can hit every overlapping enemy, again on each update.
-                for (int i = 0; i < currLevel.actors.Count; i++)
+                for (int i = 0; i < currLevel.actors.Count && usable; i++)
                 {
                     if (currLevel.actors[i].takesDamage && currLevel.actors[i] is Enemy && owner is Player)
                     {
@@ -114,6 +114,7 @@ namespace Quararo
                             if (currLevel.actors[i].bulletStop)
                             {
                                 currLevel.projectiles.Remove(this);
+                                usable = false;
                             }
 
                             if ((owner as Player).skills.Contains("TP"))
@@ -148,7 +149,7 @@ namespace Quararo
                 }
             }
 
-            if (Main.internalGame.player.alive)
+            if (usable && Main.internalGame.player.alive)
             {
                 // A dash with dashSpeed of exactly 0.95 makes the player immune to this flame.
                 if (!(Main.internalGame.player.dashingTimer > 0 && Main.internalGame.player.dashSpeed == 0.95f))

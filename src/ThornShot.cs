@@ -65,7 +65,7 @@ namespace Quararo
             if (owner is Player)
             {
 
-                for (int i = 0; i < level.actors.Count; i++)
+                for (int i = 0; i < level.actors.Count && usable; i++)
                 {
                     if (level.actors[i].takesDamage && level.actors[i] is Enemy && owner is Player && level.actors[i].alive && Vector2.Distance(level.actors[i].ActorCenter, position) < level.actors[i].hitCircleRadius)
                     {
@@ -85,6 +85,7 @@ namespace Quararo
                         if (level.actors[i].bulletStop)
                         {
                             level.projectiles.Remove(this);
+                            usable = false;
                         }
 
 
@@ -117,7 +118,7 @@ namespace Quararo
                 }
             }
 
-            if (Main.internalGame.player.alive)
+            if (usable && Main.internalGame.player.alive)
             {
                 // The player is immune only while dashing at a dashSpeed of exactly 0.95.
                 if (Main.internalGame.player.dashingTimer <= 0 || Main.internalGame.player.dashSpeed != 0.95f)
