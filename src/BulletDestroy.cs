@@ -10,8 +10,8 @@ namespace Quararo
         public BulletDestroy(Vector2 pos, Color c):base(pos)
         {
             this.c = c;
-            // The sheet holds 3 frames side by side, so this centres a single frame on pos.
-            this.position = pos - new Vector2((Main.bulletDestroy.Width/3)/2, Main.bulletDestroy.Height/2);
+            // The sheet holds 4 frames side by side, so this centres a single frame on pos.
+            this.position = pos - new Vector2((Main.bulletDestroy.Width/4)/2, Main.bulletDestroy.Height/2);
             speed = Main.r.Next(5, 7);
         }
 

@@ -47,7 +47,7 @@ namespace Quararo
                                 level.actors[i].fireStack = 2;
                                 Main.internalGame.currentLevel.pointHolder.pyromaniac = true;
                                 level.animinis.Add(new Riser(pos,
-                                    (4).ToString(), 0.2f, Color.White));
+                                    (2 + Main.internalGame.player.additionalDamage).ToString(), 0.2f, Color.White));
                                 if (level.actors[i].canGib)
                                 {
                                     if (level.actors[i].health <= 0)

@@ -20,9 +20,8 @@ namespace Quararo
         {
             this.lighted = true;
             this.lightColor = Color.White;
-            // Origin is half of beamHead's size while the texture drawn is scopeParticle, so the
-            // sprite is offset by beamHead's dimensions.
-            centerPos = new Vector2(Main.beamHead.Width / 2, Main.beamHead.Height / 2);
+            // Origin is half of scopeParticle's size, so the particle is centred on its position.
+            centerPos = new Vector2(Main.scopeParticle.Width / 2, Main.scopeParticle.Height / 2);
         }
 
         public override void draw()

@@ -62,8 +62,9 @@ namespace Quararo
                     Main.internalGame.currentLevel.pointHolder.sharpAim = false;
                 }
 
-                // Pickup range is twice the player's hit radius.
-                if(Vector2.Distance(this.position, Main.internalGame.player.ActorCenter) < Main.internalGame.player.hitCircleRadius * 2)
+                // Only a blade stuck in a wall can be picked up; pickup range is twice the
+                // player's hit radius.
+                if(stick && Vector2.Distance(this.position, Main.internalGame.player.ActorCenter) < Main.internalGame.player.hitCircleRadius * 2)
                 {
                     Main.internalGame.currentLevel.projectiles.Remove(this);
                     Main.internalGame.currentLevel.player.AMMO_rifle++;
@@ -79,7 +80,7 @@ namespace Quararo
 		{
             Main.spriteBatch.Draw
                         (Main.sawblade, this.position,
-                        null, Color.White, angle, //rotation of sprite
+                        null, Color.White, rotation, //rotation of sprite
                         new Vector2(Main.bullet.Width/2, Main.bullet.Height / 2), 1.0f,
                         SpriteEffects.None, 0.1f);
         }
