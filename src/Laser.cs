@@ -49,12 +49,11 @@ namespace Quararo
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(this.position, Color.White * 0.5f));
                 bounced = true;
             }
+            // A wall behind means the laser already moves away from it: only the angle is
+            // refreshed, with no bounce and no impact effect.
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) is Wall)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
-                Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(this.position, Color.White * 0.5f));
-                bounced = true;
             }
 
 
@@ -70,9 +69,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) is Wall)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
-                Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(this.position, Color.White * 0.5f));
-                bounced = true;
             }
 
             move();
@@ -119,9 +115,9 @@ namespace Quararo
                 Sound.playSound(Main.bloodSfx, 50);
                 Sound.playSound(Main.wallImpactSfx, 10);
                 level.projectiles.Remove(this);
-                
+                usable = false;
             }
-            for (int i = 0; i < level.actors.Count; i++)
+            for (int i = 0; i < level.actors.Count && usable; i++)
             {
                 // Enemies are hit only by lasers the player owns.
                 if ((level.actors[i].takesDamage) && (level.actors[i] is Enemy) && (owner is Player) && (level.actors[i].alive) && (Vector2.Distance(level.actors[i].ActorCenter, this.position) < level.actors[i].hitCircleRadius))
@@ -144,6 +140,7 @@ namespace Quararo
                     if (level.actors[i].bulletStop)
                     {
                         level.projectiles.Remove(this);
+                        usable = false;
                     }
                     // This cast relies on the owner check above, which guarantees owner is a
                     // Player.

@@ -25,11 +25,9 @@ namespace Quararo
             base.update(level);
             speed += 0.1f;
 
-            // The smoke interval shrinks as speed grows: at speed 5, a cloud every 10 ticks. At
-            // speed 14 the modulus is 1, so a cloud spawns every tick. At 15 it is zero and
-            // Main.timer % 0 throws DivideByZeroException, so the starting speed and flight time
-            // must keep (int)(15 - speed) at 1 or more.
-            if (Main.timer % (int)(15 - speed) == 0)
+            // The smoke interval shrinks as speed grows: at speed 5, a cloud every 10 ticks. From
+            // speed 14 on the modulus stays at 1, so a cloud spawns every tick.
+            if (Main.timer % Math.Max(1, (int)(15 - speed)) == 0)
             {
                 Main.internalGame.currentLevel.animinis.Add(new Cloud(position + new Vector2(0, -10) + velocity));
             }
@@ -37,11 +35,10 @@ namespace Quararo
             // Walls are probed 9 pixels below the position.
             if (level.getTileAt(position.X, position.Y + 9f) is Wall)
             {
-                // A souled rocket keeps usable set, so it can still hit actors after this
-                // explosion.
+                // A souled rocket makes no impact sound or effect, but it is still removed.
+                usable = false;
                 if (!souled)
                 {
-                    usable = false;
                     Sound.playSound(Main.wallImpactSfx, 20);
                     level.animinis.Add(new BulletDestroy(position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), Color.White));
                 }
@@ -88,7 +85,7 @@ namespace Quararo
         public void checkActors()
         {
             Level currLevel = owner.currentLevel;
-            for (int i = 0; i < currLevel.actors.Count; i++)
+            for (int i = 0; i < currLevel.actors.Count && usable; i++)
             {
                 if (currLevel.actors[i].takesDamage && currLevel.actors[i] is Enemy && owner is Player)
                 {
@@ -117,6 +114,7 @@ namespace Quararo
                         if (currLevel.actors[i].bulletStop)
                         {
                             currLevel.projectiles.Remove(this);
+                            usable = false;
                         }
 
                         if ((owner as Player).skills.Contains("TP"))
