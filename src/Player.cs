@@ -522,7 +522,8 @@ namespace Quararo
                 }
             }
 
-            if (Main.ks.IsKeyDown(Keys.K))
+            // The kill-all key is for development: it works only while a debugger is attached.
+            if (System.Diagnostics.Debugger.IsAttached && Main.ks.IsKeyDown(Keys.K))
                 for (int i = 0; i < Main.internalGame.currentLevel.actors.Count; i++)
                     Main.internalGame.currentLevel.actors[i].health = 0;
 
