@@ -503,7 +503,7 @@ namespace Quararo
 
             // Teleport stays in the list until its charges run out. teleportToMouse only spends a
             // charge when it lands on Ground.
-            if (teleportsLeft == 0)
+            if (teleportsLeft == 0 && items.Contains("Teleport"))
             {
                 items.Remove("Teleport");
                 itemIndex = 0;
