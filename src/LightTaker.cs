@@ -129,7 +129,7 @@ namespace Quararo
         }
 
         /// <summary>
-        /// Locks the last matching lamp in the scan and marks it targeted so two creatures never
+        /// Locks the first matching lamp in the scan and marks it targeted so two creatures never
         /// lock the same lamp.
         /// </summary>
         public void findLight()
@@ -149,6 +149,7 @@ namespace Quararo
                         {
                             target = (LightSource)Main.internalGame.currentLevel.gameObjects[i];
                             ((LightSource)Main.internalGame.currentLevel.gameObjects[i]).targeted = true;
+                            break;
                         }
                     }
                 }
