@@ -95,11 +95,12 @@ namespace Quararo
                     Main.internalGame.activeDialogueBox = new DialogueBox("It appears you already have a relic", null, "Shopkeeper", 4);
                 }
             }
-            // Walking more than 40 units away closes the dialogue and the offer. This runs every
-            // frame, so it also clears any other active dialogue box.
+            // Walking more than 40 units away closes the shopkeeper's dialogue and the offer.
+            // Other dialogue boxes are left open.
             if (Vector2.Distance(Main.internalGame.player.position, position) > 40)
             {
-                Main.internalGame.activeDialogueBox = null;
+                if (Main.internalGame.activeDialogueBox != null && Main.internalGame.activeDialogueBox.name == "Shopkeeper")
+                    Main.internalGame.activeDialogueBox = null;
                 activated = false;
             }
 
