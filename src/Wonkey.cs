@@ -115,9 +115,11 @@ namespace Quararo
                         if(Vector2.Distance(position + new Vector2(8, 16), Main.internalGame.currentLevel.projectiles[i].position) < hitCircleRadius)
                         {
                             hasBoomerang = true;
-                            // Removing at i shifts the next projectile into slot i, so that one is
-                            // skipped until the next frame.
+                            lostTimer = 0;
+                            // Removing at i shifts the next projectile into slot i, so i steps back
+                            // to check it this frame.
                             Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                            i--;
                         }
                     }
                 }
@@ -140,6 +142,7 @@ namespace Quararo
                             if (!(Main.internalGame.currentLevel.projectiles[i] is RifleBullet) && !(Main.internalGame.currentLevel.projectiles[i].explosive))
                             {
                                 Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                                i--;
                             }
                         }
                         else
@@ -149,6 +152,7 @@ namespace Quararo
                             if (!(Main.internalGame.currentLevel.projectiles[i] is RifleBullet))
                             {
                                 Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                                i--;
                             }
                         }
                     }
@@ -298,7 +302,7 @@ namespace Quararo
                             // velocity) with a wider random spread. They only fire while the boss
                             // is moving.
                             Main.internalGame.currentLevel.projectiles.Add(new TrapCannonFireball(0, position, 0, null, Main.internalGame.player.position + 
-                                Main.internalGame.player.velocity * 20 + new Vector2(Main.r.Next(-50, 50)) + new Vector2(10, 25)));
+                                Main.internalGame.player.velocity * 20 + new Vector2(Main.r.Next(-50, 50), Main.r.Next(-50, 50)) + new Vector2(10, 25)));
                         }
                     }
                     if (position.X > destination.X)
