@@ -162,11 +162,11 @@ namespace Quararo
                         // 129, after 20 damage 60 to 109. The upper bound must stay above 60, so
                         // maxHealth minus health has to stay under 70.
                         int distToTele = (Main.r.Next(60, 130 - (int)(maxHealth - health)));
-                        // The tile check uses a random cone of spread, but the actual jump lands
-                        // directly behind the player's aim with no spread, so the checked tile and
-                        // the landing spot can differ.
+                        // The jump lands behind the player's aim within a random cone of spread, on
+                        // the same spot whose tile is checked.
+                        float angleToTele = Main.internalGame.player.aimAngle + 3.1415927f + Info.randomCone(0.3926991f);
                         if (Main.internalGame.currentLevel.getTileAt(Main.internalGame.player.position + Info.PolarToVector2(distToTele,
-                            Main.internalGame.player.aimAngle + 3.1415927f + Info.randomCone(0.3926991f), 1, 1)) is Ground)
+                            angleToTele, 1, 1)) is Ground)
                         {
                             // At 1 health or less the boss no longer teleports, though the hit
                             // counter is still reset.
@@ -174,7 +174,7 @@ namespace Quararo
                             {
                                 Main.internalGame.currentLevel.animinis.Add(new ElectricityEffect(position, new Color(53, 53, 33) * 0.7f));
                                 position = Main.internalGame.player.position + Info.PolarToVector2(distToTele,
-                            Main.internalGame.player.aimAngle + 3.1415927f, 1, 1);
+                            angleToTele, 1, 1);
                             }
                         }
                         else
