@@ -108,9 +108,10 @@ namespace Quararo
                     // again on later frames.
                     if (!(Main.internalGame.currentLevel.projectiles[p] is RifleBullet) && !Main.internalGame.currentLevel.projectiles[p].explosive)
                     {
-                        // Removing at p shifts the next projectile into slot p, and the loop then
-                        // skips it this frame.
+                        // Removing at p shifts the next projectile into slot p, so p steps back to
+                        // check it this frame.
                         Main.internalGame.currentLevel.projectiles.RemoveAt(p);
+                        p--;
                     }
                 }
             }
@@ -232,14 +233,14 @@ namespace Quararo
                         {
                             Main.internalGame.player.fireStack = 1;
                             Sound.playSound(Main.fireLitSfx, 0);
-                            // Lighting the player removes the GhostChild actors; removing at c
-                            // skips the next actor, so two ghosts next to each other can leave one
-                            // behind.
+                            // Lighting the player removes the GhostChild actors; c steps back
+                            // after each removal so the actor shifted into slot c is checked too.
                             for (int c = 0; c < currentLevel.actors.Count; c++)
                             {
                                 if (currentLevel.actors[c] is GhostChild)
                                 {
                                     currentLevel.actors.RemoveAt(c);
+                                    c--;
                                 }
                             }
                         }
@@ -248,13 +249,14 @@ namespace Quararo
             }
             else
             {
-                // After death, ghosts are cleared each frame; ones skipped by the index shift go
-                // on a later frame.
+                // After death, ghosts are cleared each frame; c steps back after each removal so
+                // none is skipped by the index shift.
                 for (int c = 0; c < Main.internalGame.currentLevel.actors.Count; c++)
                 {
                     if (Main.internalGame.currentLevel.actors[c] is GhostChild)
                     {
                         Main.internalGame.currentLevel.actors.RemoveAt(c);
+                        c--;
                     }
                 }
             }

@@ -99,9 +99,10 @@ namespace Quararo
                             else
                             {
                                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(Main.internalGame.currentLevel.projectiles[i].position, Color.White));
-                                // After RemoveAt(i) the next projectile shifts into index i and
-                                // the loop's i++ skips it this pass.
+                                // After RemoveAt(i) the next projectile shifts into index i, so i
+                                // steps back to check it this pass.
                                 Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                                i--;
                                 Main.internalGame.currentLevel.animinis.Add(new Riser(position, "Absorb", 0.2f, Color.White));
                                 Sound.playSound(Main.wallImpactSfx, 1f);
                                 // Shield sprite is drawn for 30 updates after an absorb; think()

@@ -201,9 +201,10 @@ namespace Quararo
                             {
                                 if (!Main.internalGame.currentLevel.projectiles[i].explosive)
                                 {
-                                    // After RemoveAt(i) the next projectile shifts into index i
-                                    // and is skipped this pass.
+                                    // After RemoveAt(i) the next projectile shifts into index i,
+                                    // so i steps back to check it this pass.
                                     Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                                    i--;
                                 }
                             }
                         }
@@ -215,6 +216,7 @@ namespace Quararo
                             {
                                 
                                     Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                                    i--;
                             }
                         }
                     }
