@@ -62,8 +62,7 @@ namespace Quararo
             ActorBottomLeft = new Vector2(0, Main.banditPlayerIdle.Height) + position;
             ActorBottomRight = new Vector2(Main.banditPlayerIdle.Width/idleFrames, Main.banditPlayerIdle.Height) + position;
             ActorTopLeft = new Vector2(0, 0) + position;
-            // Unlike the other corners, this one is not offset by position.
-            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0);
+            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0) + position;
             ActorCenterBottom = new Vector2(Main.banditPlayerIdle.Width / idleFrames / 2, Main.banditPlayerIdle.Height) + position;
 
 

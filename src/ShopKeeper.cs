@@ -51,8 +51,7 @@ namespace Quararo
             ActorBottomLeft = new Vector2(0, Main.banditPlayerIdle.Height) + position;
             ActorBottomRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, Main.banditPlayerIdle.Height) + position;
             ActorTopLeft = new Vector2(0, 0) + position;
-            // This corner does not add position, unlike the other corners.
-            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0);
+            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0) + position;
             ActorCenterBottom = new Vector2(Main.banditPlayerIdle.Width / idleFrames / 2, Main.banditPlayerIdle.Height) + position;
             if (Main.internalGame.player.ActorCenter.X > ActorCenter.X)
             {
