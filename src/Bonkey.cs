@@ -108,9 +108,10 @@ namespace Quararo
                     // again on later frames.
                     if (!(Main.internalGame.currentLevel.projectiles[p] is RifleBullet) && !Main.internalGame.currentLevel.projectiles[p].explosive)
                     {
-                        // Removing at p shifts the next projectile into slot p, and the loop then
-                        // skips it this frame.
+                        // Removing at p shifts the next projectile into slot p, so p steps back to
+                        // check it this frame.
                         Main.internalGame.currentLevel.projectiles.RemoveAt(p);
+                        p--;
                     }
                 }
             }
@@ -162,11 +163,11 @@ namespace Quararo
                         // 129, after 20 damage 60 to 109. The upper bound must stay above 60, so
                         // maxHealth minus health has to stay under 70.
                         int distToTele = (Main.r.Next(60, 130 - (int)(maxHealth - health)));
-                        // The tile check uses a random cone of spread, but the actual jump lands
-                        // directly behind the player's aim with no spread, so the checked tile and
-                        // the landing spot can differ.
+                        // The jump lands behind the player's aim within a random cone of spread, on
+                        // the same spot whose tile is checked.
+                        float angleToTele = Main.internalGame.player.aimAngle + 3.1415927f + Info.randomCone(0.3926991f);
                         if (Main.internalGame.currentLevel.getTileAt(Main.internalGame.player.position + Info.PolarToVector2(distToTele,
-                            Main.internalGame.player.aimAngle + 3.1415927f + Info.randomCone(0.3926991f), 1, 1)) is Ground)
+                            angleToTele, 1, 1)) is Ground)
                         {
                             // At 1 health or less the boss no longer teleports, though the hit
                             // counter is still reset.
@@ -174,7 +175,7 @@ namespace Quararo
                             {
                                 Main.internalGame.currentLevel.animinis.Add(new ElectricityEffect(position, new Color(53, 53, 33) * 0.7f));
                                 position = Main.internalGame.player.position + Info.PolarToVector2(distToTele,
-                            Main.internalGame.player.aimAngle + 3.1415927f, 1, 1);
+                            angleToTele, 1, 1);
                             }
                         }
                         else
@@ -232,14 +233,14 @@ namespace Quararo
                         {
                             Main.internalGame.player.fireStack = 1;
                             Sound.playSound(Main.fireLitSfx, 0);
-                            // Lighting the player removes the GhostChild actors; removing at c
-                            // skips the next actor, so two ghosts next to each other can leave one
-                            // behind.
+                            // Lighting the player removes the GhostChild actors; c steps back
+                            // after each removal so the actor shifted into slot c is checked too.
                             for (int c = 0; c < currentLevel.actors.Count; c++)
                             {
                                 if (currentLevel.actors[c] is GhostChild)
                                 {
                                     currentLevel.actors.RemoveAt(c);
+                                    c--;
                                 }
                             }
                         }
@@ -248,13 +249,14 @@ namespace Quararo
             }
             else
             {
-                // After death, ghosts are cleared each frame; ones skipped by the index shift go
-                // on a later frame.
+                // After death, ghosts are cleared each frame; c steps back after each removal so
+                // none is skipped by the index shift.
                 for (int c = 0; c < Main.internalGame.currentLevel.actors.Count; c++)
                 {
                     if (Main.internalGame.currentLevel.actors[c] is GhostChild)
                     {
                         Main.internalGame.currentLevel.actors.RemoveAt(c);
+                        c--;
                     }
                 }
             }

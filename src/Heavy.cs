@@ -62,8 +62,7 @@ namespace Quararo
             ActorBottomLeft = new Vector2(0, Main.banditPlayerIdle.Height) + position;
             ActorBottomRight = new Vector2(Main.banditPlayerIdle.Width/idleFrames, Main.banditPlayerIdle.Height) + position;
             ActorTopLeft = new Vector2(0, 0) + position;
-            // Unlike the other corners, this one is not offset by position.
-            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0);
+            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0) + position;
             ActorCenterBottom = new Vector2(Main.banditPlayerIdle.Width / idleFrames / 2, Main.banditPlayerIdle.Height) + position;
 
 
@@ -99,9 +98,10 @@ namespace Quararo
                             else
                             {
                                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(Main.internalGame.currentLevel.projectiles[i].position, Color.White));
-                                // After RemoveAt(i) the next projectile shifts into index i and
-                                // the loop's i++ skips it this pass.
+                                // After RemoveAt(i) the next projectile shifts into index i, so i
+                                // steps back to check it this pass.
                                 Main.internalGame.currentLevel.projectiles.RemoveAt(i);
+                                i--;
                                 Main.internalGame.currentLevel.animinis.Add(new Riser(position, "Absorb", 0.2f, Color.White));
                                 Sound.playSound(Main.wallImpactSfx, 1f);
                                 // Shield sprite is drawn for 30 updates after an absorb; think()

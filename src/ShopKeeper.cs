@@ -51,8 +51,7 @@ namespace Quararo
             ActorBottomLeft = new Vector2(0, Main.banditPlayerIdle.Height) + position;
             ActorBottomRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, Main.banditPlayerIdle.Height) + position;
             ActorTopLeft = new Vector2(0, 0) + position;
-            // This corner does not add position, unlike the other corners.
-            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0);
+            ActorTopRight = new Vector2(Main.banditPlayerIdle.Width / idleFrames, 0) + position;
             ActorCenterBottom = new Vector2(Main.banditPlayerIdle.Width / idleFrames / 2, Main.banditPlayerIdle.Height) + position;
             if (Main.internalGame.player.ActorCenter.X > ActorCenter.X)
             {
@@ -95,11 +94,12 @@ namespace Quararo
                     Main.internalGame.activeDialogueBox = new DialogueBox("It appears you already have a relic", null, "Shopkeeper", 4);
                 }
             }
-            // Walking more than 40 units away closes the dialogue and the offer. This runs every
-            // frame, so it also clears any other active dialogue box.
+            // Walking more than 40 units away closes the shopkeeper's dialogue and the offer.
+            // Other dialogue boxes are left open.
             if (Vector2.Distance(Main.internalGame.player.position, position) > 40)
             {
-                Main.internalGame.activeDialogueBox = null;
+                if (Main.internalGame.activeDialogueBox != null && Main.internalGame.activeDialogueBox.name == "Shopkeeper")
+                    Main.internalGame.activeDialogueBox = null;
                 activated = false;
             }
 
