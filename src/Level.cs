@@ -511,8 +511,8 @@ namespace Quararo
         public void addSpikes(int xCount, int yCount, Vector2 topLeftCorner)
         {
             topLeftCorner /= 25;
-            for (int x = (int)topLeftCorner.X; x < topLeftCorner.X + xCount; x++)
-                for (int y = (int)topLeftCorner.Y; y < topLeftCorner.Y + yCount; y++)
+            for (int x = (int)topLeftCorner.X; x < topLeftCorner.X + xCount && x < tiles.GetLength(0); x++)
+                for (int y = (int)topLeftCorner.Y; y < topLeftCorner.Y + yCount && y < tiles.GetLength(1); y++)
                     if (tiles[x, y] is Ground)
                         gameObjects.Add(new SpikeTrap(new Vector2(x * Info.tileSize, y * Info.tileSize)));
         }

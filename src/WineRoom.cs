@@ -107,28 +107,19 @@ namespace Quararo
                     if (Main.internalGame.activeDialogueBox == null)
                     {
                         // The check for 1 comes before the check for 0, so moving on from 0 does
-                        // not also skip line 1 in the same frame.
+                        // not also show line 1 in the same frame. Each line is shown once; the
+                        // box closes itself on a new Enter press, and the next line follows.
                         if (diagIndex == 1)
                         {
                             Main.internalGame.activeDialogueBox = new DialogueBox("Why do you hesitate? Give me the bottle!", null, "Connoisseur", 4);
-                            // Enter is read as a held key, so a key held down can pass a line in
-                            // the same frame it appears.
-                            if (Main.ks.IsKeyDown(Keys.Enter))
-                            {
-                                Main.internalGame.activeDialogueBox = null;
-                                diagIndex = 2;
-                            }
+                            diagIndex = 2;
                         }
                         if (diagIndex == 0)
                         {
-                            // Set every frame while the first line is shown.
+                            // Set when the first line is shown.
                             Info.gameComplete = true;
                           Main.internalGame.activeDialogueBox = new DialogueBox("Alas " + Main.internalGame.player.formalName + ", I am an old man without an heir. You may keep\nthis wine as a token of my gratitude. Many thanks, adventurer.", null, "Connoisseur", 4);
-                            if (Main.ks.IsKeyDown(Keys.Enter))
-                            {
-                                Main.internalGame.activeDialogueBox = null;
-                                diagIndex = 1;
-                            }
+                            diagIndex = 1;
                         }
                     }
                 }
