@@ -21,7 +21,10 @@ namespace Quararo
             // at that moment.
             this.formalName = name;
 
-            // The textures are static, so every new CustomCharacter reloads them from file.
+            // The textures are static, so every new CustomCharacter reloads them from file and
+            // frees the ones loaded before.
+            if (idleAnim != null) idleAnim.Dispose();
+            if (moveAnim != null) moveAnim.Dispose();
             idleAnim = Main.getTextureFromFileAt(Characters.customCharIdleFileLocation);
             moveAnim = Main.getTextureFromFileAt(Characters.customCharMoveFileLocation);
         }

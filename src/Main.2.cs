@@ -195,6 +195,7 @@ namespace Quararo
                 catch
                 {
                     canLoad = false;
+                    if (stream != null) stream.Dispose();
                     if (fullscreen) enterFullScreen();
                     return null;
                     //custom character not applied if failed
@@ -224,6 +225,7 @@ namespace Quararo
                 catch
                 {
                     canLoad = false;
+                    if (stream != null) stream.Dispose();
                     return null;
                 }
             }
@@ -267,9 +269,9 @@ namespace Quararo
             {
                 try
                 {
-                    getTextureFromFileAt(Characters.customCharIdleFileLocation);
-                    getTextureFromFileAt(Characters.customCharMoveFileLocation);
-                    Characters.customCharSetup = true;
+                    // A missing or undecodable file gives null, not an exception.
+                    Characters.customCharSetup = getTextureFromFileAt(Characters.customCharIdleFileLocation) != null
+                        && getTextureFromFileAt(Characters.customCharMoveFileLocation) != null;
                 }
                 catch
                 {
@@ -958,11 +960,11 @@ namespace Quararo
         {
             ks = Keyboard.GetState();
             ms = Mouse.GetState();
+            screenMousePos.X = ms.X;
+            screenMousePos.Y = ms.Y;
             // The screen-to-world conversion inverts the camera matrix. It has to use the same
             // position, zoom and rotation that the draw passes use.
             worldMousePos = Vector2.Transform(screenMousePos, Matrix.Invert(Camera2D.GetTransformation(Camera2D.cameraPos, Camera2D.cameraZoom, Camera2D.cameraRotation)));
-            screenMousePos.X = ms.X;
-            screenMousePos.Y = ms.Y;
         }
 
     }
