@@ -95,9 +95,8 @@ namespace Quararo
 			} else {
 				string retry = "Press [Enter] to Progress";
 				Main.spriteBatch.DrawString (Main.bigFont, retry, new Vector2 (Main.graphics.PreferredBackBufferWidth / 2 - Main.bigFont.MeasureString (retry).X / 2, Main.bigFont.MeasureString (retry).Y * 12), Color.Yellow*.9f);
-				// The completion input is polled inside the draw, and without an edge check, so a
-				// held Enter moves on at once.
-				if(Main.ks.IsKeyDown (Keys.Enter)){
+				// The completion input is polled inside the draw; only a new Enter press moves on.
+				if(Main.ks.IsKeyDown (Keys.Enter) && Main.oks.IsKeyUp (Keys.Enter)){
 					Main.gameState = new Credits ();
 				}
 			}

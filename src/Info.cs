@@ -138,6 +138,7 @@ namespace Quararo
                 case Weapon.WeaponTier.Unusual: return "Unusual";
                 case Weapon.WeaponTier.Remarkable: return "Remarkable";
                 case Weapon.WeaponTier.Extraordinary: return "Extaordinary";
+                case Weapon.WeaponTier.Unique: return "Unique";
                 default: return "???";
             }
         }

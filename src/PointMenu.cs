@@ -127,9 +127,8 @@ namespace Quararo
                         range--;
                     }
                 }
-                // The second condition is always true whenever the first is. The effective bound
-                // is range < Count.
-                if (range < pointHolder.getBonusNames().Count && range < pointHolder.getBonusNames().Count + 8)
+                // The view stops with the last 8 rows shown.
+                if (range < pointHolder.getBonusNames().Count && range < pointHolder.getBonusNames().Count - 8)
                 {
                     if ((Main.ks.IsKeyDown(Keys.Down) && Main.oks.IsKeyUp(Keys.Down)) || (Main.ks.IsKeyDown(Keys.S) && Main.oks.IsKeyUp(Keys.S)))
                     {

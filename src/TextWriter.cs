@@ -30,8 +30,8 @@ namespace Quararo
             if (Main.ks.IsKeyDown(Keys.Back) && Main.oks.IsKeyUp(Keys.Back) && active)
                 if (s.Length > 0)
                     s = s.Remove(s.Length - 1);
-            // The cap is checked once before all letters, so if several new keys land in the same
-            // frame at 14 characters, the string can end up past maxChar.
+            // The cap is checked once before all letters; if several new keys land in the same
+            // frame near the cap, the string is cut back to maxChar after them.
             if (s.Length < maxChar && active)
             {
                 // Only LeftShift gives capitals. Letters are appended in A to Z order, not in the
@@ -64,6 +64,7 @@ namespace Quararo
                 if (Main.ks.IsKeyDown(Keys.Z) && Main.oks.IsKeyUp(Keys.Z)) { if (Main.ks.IsKeyDown(Keys.LeftShift)) { s = s + "Z"; } else { s = s + "z"; } }
                 // Space is the only non-letter accepted. Digits and punctuation are ignored.
                 if (Main.ks.IsKeyDown(Keys.Space) && Main.oks.IsKeyUp(Keys.Space)) { s = s + " "; }
+                if (s.Length > maxChar) { s = s.Substring(0, maxChar); }
             }
         }
         public string getText() {
