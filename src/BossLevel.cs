@@ -71,6 +71,10 @@ namespace Quararo
                 torch2.color = Color.Cyan;
                 this.gameObjects.Add(torch2);
 
+                // Each torch is now in gameObjects twice, so it updates and draws twice per frame.
+                this.gameObjects.Add(torch1);
+                this.gameObjects.Add(torch2);
+
                 switch(bossType)
                 {
                     case "wonkey": actors.Add(new Wonkey(new Vector2(25 * Info.tileSize, 25 * Info.tileSize) - new Vector2(-30,80))); break;
