@@ -72,6 +72,14 @@ namespace Quararo.Tests
             DrawnFrame(new MouseState(), keys);
         }
 
+        /// <summary>A frame with the dialogue box's own update after it, as Main.Draw runs it.</summary>
+        public static void DialogueFrame(params Keys[] keys)
+        {
+            Frame(keys);
+            if (Main.internalGame.activeDialogueBox != null)
+                Main.internalGame.activeDialogueBox.update();
+        }
+
         /// <summary>A press: one frame down after a frame up.</summary>
         public static void Press(params Keys[] keys)
         {

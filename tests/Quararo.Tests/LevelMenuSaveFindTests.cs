@@ -8,14 +8,6 @@ namespace Quararo.Tests
     [Collection("Game")]
     public class LevelMenuSaveFindTests
     {
-        /// <summary>A frame with the dialogue box's own update after it, as Main.Draw runs it.</summary>
-        private static void DialogueFrame(params Keys[] keys)
-        {
-            Drive.Frame(keys);
-            if (Main.internalGame.activeDialogueBox != null)
-                Main.internalGame.activeDialogueBox.update();
-        }
-
         [Fact]
         public void TheConnoisseursLinesCloseOnePerEnterPressEvenWithEnterHeldIntoTheNextFrame()
         {
@@ -26,24 +18,24 @@ namespace Quararo.Tests
             WineRoom room = Assert.IsType<WineRoom>(Main.internalGame.currentLevel);
             room.entered = true;  // as breaking the bottle does
             for (int i = 0; i < 2000 && Main.internalGame.activeDialogueBox == null; i++)
-                DialogueFrame();
+                Drive.DialogueFrame();
             DialogueBox first = Main.internalGame.activeDialogueBox;
             Assert.StartsWith("Alas", first.message);
             for (int i = 0; i < 1000 && first.currentIndex < first.messageLength; i++)
-                DialogueFrame();
+                Drive.DialogueFrame();
 
-            DialogueFrame(Keys.Enter);  // closes the first line
-            DialogueFrame(Keys.Enter);  // still down
-            DialogueFrame(Keys.Enter);
+            Drive.DialogueFrame(Keys.Enter);  // closes the first line
+            Drive.DialogueFrame(Keys.Enter);  // still down
+            Drive.DialogueFrame(Keys.Enter);
             DialogueBox second = Main.internalGame.activeDialogueBox;
             Assert.NotNull(second);
             Assert.Equal("Why do you hesitate? Give me the bottle!", second.message);
 
             for (int i = 0; i < 1000 && second.currentIndex < second.messageLength; i++)
-                DialogueFrame();
-            DialogueFrame(Keys.Enter);
-            DialogueFrame();
-            DialogueFrame();
+                Drive.DialogueFrame();
+            Drive.DialogueFrame(Keys.Enter);
+            Drive.DialogueFrame();
+            Drive.DialogueFrame();
             Assert.Null(Main.internalGame.activeDialogueBox);
             Assert.True(Info.gameComplete);
         }

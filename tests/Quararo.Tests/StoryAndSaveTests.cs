@@ -76,8 +76,12 @@ namespace Quararo.Tests
             Assert.True(room.entered);
             Assert.Empty(room.gameObjects.OfType<WineBottle>());
 
-            for (int i = 0; i < 2000 && room.diagIndex < 2; i++)
-                Drive.Frame(Keys.Enter);  // the Connoisseur walks in; Enter passes his lines
+            // The Connoisseur walks in; Enter presses close his lines.
+            for (int i = 0; i < 2000 && (room.diagIndex < 2 || Main.internalGame.activeDialogueBox != null); i++)
+            {
+                Drive.DialogueFrame(Keys.Enter);
+                Drive.DialogueFrame();
+            }
             Assert.True(Characters.shadowPersonUnlocked);
             Assert.True(Info.gameComplete);
 
