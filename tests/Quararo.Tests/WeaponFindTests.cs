@@ -60,10 +60,20 @@ namespace Quararo.Tests
             player.currentLevel.actors.Add(caster);
             caster.AMMO_pistol = 500;
             int ammo = player.AMMO_pistol;
-            for (int i = 0; i < 200; i++)
+            // Silent, so 200 shots in one frame do not take all of the sound voices.
+            bool volume = Info.gameVolume;
+            Info.gameVolume = false;
+            try
             {
-                caster.currentWeapon.fireTimer = 0;
-                caster.currentWeapon.fire(0);
+                for (int i = 0; i < 200; i++)
+                {
+                    caster.currentWeapon.fireTimer = 0;
+                    caster.currentWeapon.fire(0);
+                }
+            }
+            finally
+            {
+                Info.gameVolume = volume;
             }
             Assert.Equal(ammo, player.AMMO_pistol);
             Assert.DoesNotContain(player.currentLevel.animinis, a => a is Riser r && r.s == "Free Shot!");
