@@ -46,7 +46,7 @@ namespace Quararo
             }
         }
 
-        public int OKK;
+        public int lastKillCount;
         public override void update(ref Player player_, LEVELTYPE type)
         {
             Main.internalGame.worldIndex = -1;
@@ -61,9 +61,9 @@ namespace Quararo
             }
             try
             {
-                if(player.killCount == 10 && OKK == 9)
+                if(player.killCount == 10 && lastKillCount == 9)
                     Main.internalGame.currentLevel.gameObjects.Add(new IdleWeapon(new Chaingun(null), player.position));
-                OKK = player.killCount; 
+                lastKillCount = player.killCount; 
             }
             catch (Exception e)
             {
