@@ -74,7 +74,7 @@ namespace Quararo
 
             currentCursor = Main.cursorPointer;
 
-            // Reset every frame; runCharacterCustomizaton sets it again during secondaryDraw, so
+            // Reset every frame; runCharacterCustomization sets it again during secondaryDraw, so
             // handleCharacter in the next update sees what the mouse was over in the last drawn
             // frame.
             highlighted = "";
@@ -102,7 +102,7 @@ namespace Quararo
 
 
 
-            runCharacterCustomizaton();
+            runCharacterCustomization();
             runWeaponCustomization();
 
 
@@ -175,7 +175,7 @@ namespace Quararo
             return Main.ms.LeftButton.Equals(ButtonState.Pressed) && Main.oms.LeftButton.Equals(ButtonState.Released);
         }
 
-        public void runCharacterCustomizaton()
+        public void runCharacterCustomization()
         {
             // Typed keys go straight into the shared CustomCharacter.name every frame.
             characterTextWriter.grabKeys();

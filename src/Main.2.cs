@@ -81,7 +81,7 @@ namespace Quararo
             //NEW ENEMIES VVV
             streakerIdle, streakerMove, streakerDead,
             //NEW ENEMIES ^^^
-            reaperIdle, reaperMove, bankerIdle, bankderMove, bankerDead, sheriffIdle, sheriffMove, sheriffDead,
+            reaperIdle, reaperMove, bankerIdle, bankerMove, bankerDead, sheriffIdle, sheriffMove, sheriffDead,
             wonkeyMove, wonkeyIdle, wonkeyDead, snatcherIdle, snatcherMove;
         public static SoundEffect explosionSfx, handgunSfx, pistol2, coinSfx, shotgunSfx, bodyHitSfx, dryFireSfx, pistolSfx, rifle2Sfx, wallImpactSfx, reloadSfx, sliceSfx, bloodSfx, fireLitSfx, laserSfx, sawSfx, fartSfx, splatSfx, whirrSfx, tickSfx, wooshsfx, fireRoar, beamSfx, cellar1, cellar2, titleMusic, HL00Sfx, beepSfx, cashSfx, spikeSfx, ghostguitarSfx;
         public static SoundEffectInstance fireRoarSfxI;

@@ -17,8 +17,8 @@ namespace Quararo
     public class MenuState : GameState
     {
         public Player currentDisplayCharacter = new Cannibal();
-        public Weapon currrentDisplayWeapon;
-        public List<Weapon> dispalyWeapons;
+        public Weapon currentDisplayWeapon;
+        public List<Weapon> displayWeapons;
         public int displayWeaponIndex;
         static public List<string> idleChars = new List<string>() { "Cannibal", "Bandit", "Ranger", "Gib" };
         static public Vector2 mainMenuPos = new Vector2(360, 300);
@@ -101,11 +101,11 @@ namespace Quararo
                 menuGameObjects.Add(new LightSource(new Vector2(585, -550), LightSource.LightSourceType.campfire));
                 menuGameObjects.Add(new LightSource(new Vector2(-415, 550), LightSource.LightSourceType.campfire));
 
-                currrentDisplayWeapon = new Pistol(new Ranger());
+                currentDisplayWeapon = new Pistol(new Ranger());
                 // Each weapon is built with its own new Ranger owner; update wraps
                 // displayWeaponIndex within this list, so it must never be empty or the index 0
                 // lookup throws.
-                dispalyWeapons = new List<Weapon> { new Pistol(new Ranger()), new AutoCannon(new Ranger()), new Shotgun(new Ranger()), new Rifle(new Ranger()), new Chaingun(new Ranger()) };
+                displayWeapons = new List<Weapon> { new Pistol(new Ranger()), new AutoCannon(new Ranger()), new Shotgun(new Ranger()), new Rifle(new Ranger()), new Chaingun(new Ranger()) };
 
                 initialized = true;
             }
@@ -186,7 +186,7 @@ namespace Quararo
             {
                 cameraFocus = mainMenuPos;
             }
-            // initialize must run before anything below reads dispalyWeapons or the light sources.
+            // initialize must run before anything below reads displayWeapons or the light sources.
             initialize();
             // Rectangles must be rebuilt before the hit tests below, or a toggled label would be
             // tested with last frame's width.
@@ -212,15 +212,15 @@ namespace Quararo
             }
             // Wraps the index both ways, e.g. with 5 weapons, Right from 4 gives 0 and Left from 0
             // gives 4.
-            if (displayWeaponIndex >= dispalyWeapons.Count())
+            if (displayWeaponIndex >= displayWeapons.Count())
             {
                 displayWeaponIndex = 0;
             }
             if (displayWeaponIndex < 0)
             {
-                displayWeaponIndex = dispalyWeapons.Count() - 1;
+                displayWeaponIndex = displayWeapons.Count() - 1;
             }
-            currrentDisplayWeapon = dispalyWeapons[displayWeaponIndex];
+            currentDisplayWeapon = displayWeapons[displayWeaponIndex];
 
             Console.WriteLine(worldMousePos);
             // Cleared before the hit tests so a label stays highlighted only while the mouse is
