@@ -68,11 +68,11 @@ base.update();
 }
 public override void draw()
 {
-float layero = 1;
+float alpha = 1;
 if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y + Info.tileSize) is Wall
 && (Main.internalGame.currentLevel.getTileAt(position.X, position.Y + Info.tileSize) as Wall).extended == true)
 {
-layero = 0.3f;
+alpha = 0.3f;
 }
 if (blink == true && life % 3 != 0)
 {
@@ -80,7 +80,7 @@ Main.spriteBatch.Draw(Main.nugget, position, null, Color.White, angle, Vector2.Z
 }
 if (blink == false)
 {
-Main.spriteBatch.Draw(Main.nugget, position, null, Color.White * layero, angle, Vector2.Zero, 1, SpriteEffects.None, 0);
+Main.spriteBatch.Draw(Main.nugget, position, null, Color.White * alpha, angle, Vector2.Zero, 1, SpriteEffects.None, 0);
 }
 base.draw();
 }

@@ -53,15 +53,15 @@ namespace Quararo
                 Main.internalGame.player.lightsLeft = 0;
                 gameObjects.Add(new ItemBox(new Vector2(25.5f * Info.tileSize, 20 * Info.tileSize),true ));
                 gameObjects.Add(new LightSource(new Vector2(26*Info.tileSize, 20 * Info.tileSize),LightSource.LightSourceType.luz));
-                LightSource bul = new LightSource(new Vector2(27 * Info.tileSize, 20 * Info.tileSize), LightSource.LightSourceType.firepit);
+                LightSource rightFirePit = new LightSource(new Vector2(27 * Info.tileSize, 20 * Info.tileSize), LightSource.LightSourceType.firepit);
                 // The two side fire pits are blue and give off no light.
-                bul.lightAlpha = 0;
-                bul.texture = Main.firePitBlue;
-                gameObjects.Add(bul);
-                LightSource blo = new LightSource(new Vector2(24 * Info.tileSize, 20 * Info.tileSize), LightSource.LightSourceType.firepit);
-                blo.lightAlpha = 0;
-                blo.texture = Main.firePitBlue;
-                gameObjects.Add(blo);
+                rightFirePit.lightAlpha = 0;
+                rightFirePit.texture = Main.firePitBlue;
+                gameObjects.Add(rightFirePit);
+                LightSource leftFirePit = new LightSource(new Vector2(24 * Info.tileSize, 20 * Info.tileSize), LightSource.LightSourceType.firepit);
+                leftFirePit.lightAlpha = 0;
+                leftFirePit.texture = Main.firePitBlue;
+                gameObjects.Add(leftFirePit);
                 
             }
         }
