@@ -64,7 +64,7 @@ namespace Quararo
             life++;
             // Lower items on screen get a smaller layer value, so they sort in front; the 0.01
             // keeps it ahead of things on the same row.
-            this.layer = 1.0f - ((float)(this.position.Y + Main.healthPack.Height - 1) / (float)(Main.internalGame.currentLevel.tiles.GetLength(1) * Info.tileSize)) - 0.01f;
+            this.layer = 1.0f - ((this.position.Y + Main.healthPack.Height - 1) / (Main.internalGame.currentLevel.tiles.GetLength(1) * Info.tileSize)) - 0.01f;
             
             // Pickup test uses the ammo box size to find the centre, so it only lines up if both
             // textures are the same size.

@@ -79,7 +79,7 @@ namespace Quararo
             Main.spriteBatch.Draw(Main.timeRadial, new Rectangle(0, 0, Main.graphics.PreferredBackBufferWidth, Main.graphics.PreferredBackBufferHeight), Color.Cyan * 0.65f * -(Info.timeScale - 1));
             // Red pulse of 0.35 ± 0.1 scaled by bloodScreenFloat, so a value of 0 hides it; timer
             // / 10 is integer division if timer is an integer, giving stepped changes.
-            Main.spriteBatch.Draw(Main.timeRadial, new Rectangle(0, 0, Main.graphics.PreferredBackBufferWidth, Main.graphics.PreferredBackBufferHeight), Color.Red * (0.35f + (float)Math.Sin((double)(Main.timer / 10)) / 10) * Main.internalGame.player.bloodScreenFloat);
+            Main.spriteBatch.Draw(Main.timeRadial, new Rectangle(0, 0, Main.graphics.PreferredBackBufferWidth, Main.graphics.PreferredBackBufferHeight), Color.Red * (0.35f + (float)Math.Sin(Main.timer / 10) / 10) * Main.internalGame.player.bloodScreenFloat);
             if (player.poisonStack > 0)
                 Main.spriteBatch.Draw(Main.timeRadial, new Rectangle(0, 0, Main.graphics.PreferredBackBufferWidth, Main.graphics.PreferredBackBufferHeight), Color.Green * 0.65f);
             // Edge-triggered: acts only on the frame LeftControl goes down, so holding it cycles

@@ -189,10 +189,9 @@ namespace Quararo
                 tempList.Add(4000);
             if (healthPack)
                 tempList.Add(1000);
-            // timeBonus only gates the entry; the amount comes from the level's timeBonus,
-            // truncated to int.
+            // timeBonus only gates the entry; the amount comes from the level's timeBonus.
             if (timeBonus > 0)
-                tempList.Add((int)Main.internalGame.currentLevel.timeBonus);
+                tempList.Add(Main.internalGame.currentLevel.timeBonus);
             if (pyromaniac)
                 tempList.Add(150);
             if (madChemist)

@@ -42,7 +42,7 @@ namespace Quararo
             {
                 // Integer division makes the pulse change phase only every 10 ticks, swinging
                 // between full cyan and half cyan.
-                color = Color.Lerp(Color.Cyan, Color.Cyan * 0.5f, (float)Math.Cos((double)(Main.timer / 10)) / 2 + 0.5f);
+                color = Color.Lerp(Color.Cyan, Color.Cyan * 0.5f, (float)Math.Cos(Main.timer / 10) / 2 + 0.5f);
             }
             Main.spriteBatch.Draw(Main.rune, position, null, color * fade, 0f, Vector2.Zero, 1.0f, SpriteEffects.None, layer);
   
