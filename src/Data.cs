@@ -19,9 +19,8 @@ namespace Quararo
 
 		public static void saveGameData(){
 			try{
-				string appFilePath = Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData);
 				// Every save lives in the nbr folder under the user's application data path.
-				string filepath = appFilePath+"/nbr";
+				string filepath = Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData)+"/nbr";
 				if (!Directory.Exists (filepath)) {
 					Directory.CreateDirectory(filepath);
 				}
@@ -67,8 +66,7 @@ namespace Quararo
 		}
 		public static void loadGameData(){
 			try{
-				string appFilePath = Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData);
-				string filepath = appFilePath+"/nbr";
+				string filepath = Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData)+"/nbr";
 				// Booleans round-trip as the "True"/"False" strings Convert.ToString produced.
 				string[] a = System.IO.File.ReadAllLines (filepath+"/data.nbr");
 				Info.totalMoney = Convert.ToInt32 (a[0])*2;				

@@ -156,8 +156,7 @@ namespace Quararo
         public void applyInstants()
         {
             // selectId must be a valid index into Info.deck.
-            string type = Info.deck[selectId].power;
-            switch (type)
+            switch (Info.deck[selectId].power)
             {
                 default:
                     break;

@@ -50,8 +50,7 @@ namespace Quararo{
 					Main.internalGame.player.cryTimer = 10;
 				}
 				for(int i = 0; i < Main.internalGame.currentLevel.actors.Count; i ++){
-					Actor a = Main.internalGame.currentLevel.actors[i];
-					if (Vector2.Distance (a.ActorCenterBottom, position + new Vector2 (Info.tileSize / 2)) < Info.tileSize * .75f) {
+					if (Vector2.Distance (Main.internalGame.currentLevel.actors[i].ActorCenterBottom, position + new Vector2 (Info.tileSize / 2)) < Info.tileSize * .75f) {
 						Main.internalGame.currentLevel.actors[i].health -= 1;
 						Main.internalGame.currentLevel.actors[i].cryTimer = 10;
 					}
