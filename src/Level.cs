@@ -322,7 +322,7 @@ namespace Quararo
                 for (int x = 0; x < tiles.GetLength(0); x++)
                 {
                     if (tiles[x, y] is Ground && tiles[x, y + 1] is Ground)
-                        openLocations.Add(new Vector2(x * 25, y * 25));
+                        openLocations.Add(new Vector2(x * Info.tileSize, y * Info.tileSize));
                 }
             }
         }
@@ -510,7 +510,7 @@ namespace Quararo
 
         public void addSpikes(int xCount, int yCount, Vector2 topLeftCorner)
         {
-            topLeftCorner /= 25;
+            topLeftCorner /= Info.tileSize;
             for (int x = (int)topLeftCorner.X; x < topLeftCorner.X + xCount && x < tiles.GetLength(0); x++)
                 for (int y = (int)topLeftCorner.Y; y < topLeftCorner.Y + yCount && y < tiles.GetLength(1); y++)
                     if (tiles[x, y] is Ground)
