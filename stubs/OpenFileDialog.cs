@@ -1,5 +1,5 @@
 // Stand-in for System.Windows.Forms.OpenFileDialog, which cannot load into the .NET runtime that
-// MonoGame needs. Only the members Main.2.cs calls: ShowDialog hands on to zenity's GTK file
+// MonoGame needs. Only the members Main.cs calls: ShowDialog hands on to zenity's GTK file
 // chooser, and FileName is the chosen path, or "" when the dialog was cancelled.
 using System.Diagnostics;
 

@@ -8,7 +8,7 @@ Run from anywhere: python3 src/Content/make_content.py
 import hashlib, os, re, shutil, struct, subprocess, tempfile
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-MAIN = os.path.join(HERE, "..", "Main.2.cs")
+MAIN = os.path.join(HERE, "..", "Main.cs")
 
 TILE = (25, 25)
 CHAR_IDLE, CHAR_MOVE = (60, 25), (80, 25)
