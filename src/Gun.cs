@@ -40,10 +40,10 @@ namespace Quararo
         public override void update(Vector2 ActorCenter, float aimAngle, float projectileSpeed)
         {
             // A Ranger owner fires 15% faster, e.g. fireSpeed 9 becomes 7 after int truncation.
-            if (owner is Ranger && !FSSET)
+            if (owner is Ranger && !fireSpeedSet)
             {
                 fireSpeed = (int)((float)fireSpeed * 0.85f);
-                FSSET = true;
+                fireSpeedSet = true;
             }
             actorsCenter = ActorCenter;
             if (automatic || owner is Enemy)

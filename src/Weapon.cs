@@ -59,7 +59,7 @@ namespace Quararo
         /// Marks that the one-time Ranger fire-speed cut has been applied, so repeated updates do
         /// not compound it.
         /// </summary>
-        public bool FSSET;
+        public bool fireSpeedSet;
 
         /// <summary>
         /// Owner may be null for a weapon created as loot until it is picked up.
