@@ -60,9 +60,9 @@ namespace Quararo
                 Vector2 swingOrigin = Main.internalGame.player.position + originPos;
                 Main.internalGame.currentLevel.animinis.Add(new SliceAnim(ref swingOrigin, owner.facing, 1));
 
-                // Despite its name this becomes true when at least one enemy was hit, and the
-                // sharpAim penalty below fires only when it stays false.
-                bool noHit = false;
+                // This becomes true when at least one enemy was hit, and the sharpAim penalty
+                // below fires only when it stays false.
+                bool hit = false;
 
                 for (int i = 0; i < Main.internalGame.currentLevel.actors.Count; i++)
                 {
@@ -84,7 +84,7 @@ namespace Quararo
                                     Main.internalGame.currentLevel.pointHolder.brute = true;
                                     Main.internalGame.currentLevel.animinis.Add(new Riser(position, "" + 2, .3f, Color.White));
 									finalCamShake = 5;
-                                    noHit=true;
+                                    hit=true;
                                     Sound.playSound(Main.splatSfx, 10);
                                 }
                                 // The gib check sits outside the angle test, so an already-dead
@@ -113,7 +113,7 @@ namespace Quararo
                 }
                 Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * finalCamShake;
 
-                if (!noHit)
+                if (!hit)
                     Main.internalGame.currentLevel.pointHolder.sharpAim = false;
 
                 Sound.playSound(Main.sliceSfx, -.1f, 10);
