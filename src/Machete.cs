@@ -45,7 +45,7 @@ namespace Quararo
             float top = owner.aimAngle + 1.5708f;
             float bottom = owner.aimAngle - 1.5708f;
             // Camera kick strength; raised to 5 when the swing hits anything.
-            int num = 1;
+            int camShake = 1;
             // Swings only once the timer passes swingSpeed; base.fire presumably resets it.
             if (swingTimer > swingSpeed)
             {
@@ -66,7 +66,7 @@ namespace Quararo
                             Main.internalGame.currentLevel.projectiles[i].velocity = new Vector2((float)Math.Cos(Main.internalGame.player.aimAngle), (float)Math.Sin(Main.internalGame.player.aimAngle)) * Main.internalGame.currentLevel.projectiles[i].speed * 1.5f;
                             Main.internalGame.currentLevel.projectiles[i].owner = Main.internalGame.player;
                             Main.internalGame.currentLevel.pointHolder.batterUp = true;
-                            num = 5;
+                            camShake = 5;
                         }
                     }
                 }
@@ -87,7 +87,7 @@ namespace Quararo
                                 Main.internalGame.currentLevel.pointHolder.enemyHits++;
                                 Main.internalGame.currentLevel.pointHolder.brute = true;
                                 Main.internalGame.currentLevel.animinis.Add(new Riser(position, "" + 4, 0.3f, Color.White));
-                                num = 5;
+                                camShake = 5;
                                 Sound.playSound(Main.splatSfx, 10);
                             }
                             // Gib check runs for every enemy in range, even one outside the arc,
@@ -115,7 +115,7 @@ namespace Quararo
                         }
                     }
                 }
-                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * num;
+                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * camShake;
                 Sound.playSound(Main.sliceSfx, -0.1f, 10);
 
                 base.fire(inaccuracy);
