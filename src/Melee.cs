@@ -159,8 +159,8 @@ namespace Quararo
         {
             // The hit arc is the half-circle in front of the aim, from aim - 90 degrees to aim +
             // 90 degrees.
-            float aimAngle2 = owner.aimAngle + MathHelper.ToRadians(90);
-            float aimAngle3 = owner.aimAngle - MathHelper.ToRadians(90);
+            float arcTop = owner.aimAngle + MathHelper.ToRadians(90);
+            float arcBottom = owner.aimAngle - MathHelper.ToRadians(90);
             int camCounter = 1;
             // Fire is ignored until more than swingSpeed frames have passed since the last swing.
             if (swingTimer > swingSpeed)
@@ -182,14 +182,14 @@ namespace Quararo
                 Main.internalGame.currentLevel.animinis.Add(new SliceAnim(ref spawn, owner.facing, 1));
                 for (int j = 0; j < Main.internalGame.currentLevel.projectiles.Count; j++)
                 {
-                    Projectile thec = Main.internalGame.currentLevel.projectiles[j];
+                    Projectile projectile = Main.internalGame.currentLevel.projectiles[j];
                     // Shots within swingRadius (42) and in the front arc, or within 10 units in
                     // any direction, are sent back along the player's aim at 1.5 times their own
                     // speed and become the player's.
-                    if (Vector2.Distance(thec.position, owner.ActorCenter) < swingRadius)
+                    if (Vector2.Distance(projectile.position, owner.ActorCenter) < swingRadius)
                     {
-                        if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, thec.position) - owner.aimAngle), aimAngle3, aimAngle2) ||
-                            Vector2.Distance(thec.position, owner.ActorCenter) < 10f))
+                        if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, projectile.position) - owner.aimAngle), arcBottom, arcTop) ||
+                            Vector2.Distance(projectile.position, owner.ActorCenter) < 10f))
                         {
                             Main.internalGame.currentLevel.projectiles[j].velocity =
                                 new Vector2((float)Math.Cos(Main.internalGame.player.aimAngle), (float)Math.Sin(Main.internalGame.player.aimAngle)) * Main.internalGame.currentLevel.projectiles[j].speed * 1.5f;
@@ -209,7 +209,7 @@ namespace Quararo
                         {
                             // Enemies are hit in the front arc or within 15 units in any
                             // direction. Each hit costs 4 health.
-                            if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, enem.ActorCenter) - owner.aimAngle), aimAngle3, aimAngle2) ||
+                            if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, enem.ActorCenter) - owner.aimAngle), arcBottom, arcTop) ||
                                 Vector2.Distance(enem.ActorCenter, owner.ActorCenter) < 15f))
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 4;
