@@ -42,7 +42,7 @@ namespace Quararo
         public static void giveAmmo(Weapon.WeaponType type)
         {
             int buff = Main.internalGame.player.skills.Contains("MMA") ? 2 : 1;
-            int shellCount = 4 + (Main.internalGame.worldIndex - 1) * buff,
+            int explosiveCount = 4 + (Main.internalGame.worldIndex - 1) * buff,
                 bulletCount = 20 + Main.internalGame.worldIndex * buff,
                 rifleCount = 5 + Main.internalGame.worldIndex * buff,
                 shotgunCount = 8 + Main.internalGame.worldIndex * buff;
@@ -55,8 +55,8 @@ namespace Quararo
                     break;
 
                 case Weapon.WeaponType.explosive:
-                    Main.internalGame.currentLevel.animinis.Add(new Riser(Main.internalGame.player.position, "+" + shellCount + " explosives!", 1, Color.White));
-                    Main.internalGame.player.AMMO_explosive += shellCount;
+                    Main.internalGame.currentLevel.animinis.Add(new Riser(Main.internalGame.player.position, "+" + explosiveCount + " explosives!", 1, Color.White));
+                    Main.internalGame.player.AMMO_explosive += explosiveCount;
                     break;
 
                 case Weapon.WeaponType.machinegun:
@@ -84,7 +84,7 @@ namespace Quararo
         public static void giveAmmo()
         {
             int buff = Main.internalGame.player.skills.Contains("MMA") ? 2 : 1;
-            int shellCount = 4 + (Main.internalGame.worldIndex - 1) * buff,
+            int explosiveCount = 4 + (Main.internalGame.worldIndex - 1) * buff,
                 bulletCount = 20 + Main.internalGame.worldIndex * buff,
                 rifleCount = 5 + Main.internalGame.worldIndex * buff,
                 shotgunCount = 8 + Main.internalGame.worldIndex * buff;
@@ -101,8 +101,8 @@ namespace Quararo
                     break;
 
                 case Weapon.WeaponType.explosive:                    
-                    Main.internalGame.currentLevel.animinis.Add(new Riser(Main.internalGame.player.position, "+" + shellCount + " explosives!", 1, Color.White));
-                    Main.internalGame.player.AMMO_explosive += shellCount;
+                    Main.internalGame.currentLevel.animinis.Add(new Riser(Main.internalGame.player.position, "+" + explosiveCount + " explosives!", 1, Color.White));
+                    Main.internalGame.player.AMMO_explosive += explosiveCount;
                     break;
 
                 case Weapon.WeaponType.machinegun:
