@@ -45,11 +45,11 @@ namespace Quararo
             rotation = aimAngle;
             // The ratio runs from 0 at rest to 1 at full spin. With fireStart 30 and spinup 15 it
             // gives 0.5, which drives the whirr's pitch and volume.
-            pitch = (float)spinup / (float)fireStart;
+            pitch = (float)spinup / fireStart;
             // Playing the whirr only every third tick keeps overlapping copies of the sound down.
             if (Main.timer % 3 == 0)
             {
-                Sound.playSound(Main.whirrSfx, pitch, 2, (float)spinup/(float)fireStart);
+                Sound.playSound(Main.whirrSfx, pitch, 2, (float)spinup/fireStart);
             }
             // Spin-down only happens while the button is released, and only on ticks where the
             // timer is a multiple of fireSpeed. From full spin of 30, losing 3 every 8 ticks takes
@@ -62,7 +62,7 @@ namespace Quararo
             
             // Recomputed after the spin-down, so the pitch that fire() reads matches this tick's
             // spinup.
-            pitch = (float)spinup / (float)fireStart;
+            pitch = (float)spinup / fireStart;
             
             
             base.update(ActorCenter, aimAngle, projectileSpeed);

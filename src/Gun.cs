@@ -42,7 +42,7 @@ namespace Quararo
             // A Ranger owner fires 15% faster, e.g. fireSpeed 9 becomes 7 after int truncation.
             if (owner is Ranger && !fireSpeedSet)
             {
-                fireSpeed = (int)((float)fireSpeed * 0.85f);
+                fireSpeed = (int)(fireSpeed * 0.85f);
                 fireSpeedSet = true;
             }
             actorsCenter = ActorCenter;

@@ -244,7 +244,7 @@ namespace Quararo
                         }
                     }
                 }
-                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * (float)camCounter;
+                Camera2D.cameraPos += new Vector2((float)Math.Cos(owner.aimAngle), (float)Math.Sin(owner.aimAngle)) * camCounter;
                 Sound.playSound(Main.sliceSfx, -0.1f, 10);
                 base.fire(inaccuracy);
             }
