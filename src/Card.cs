@@ -48,8 +48,7 @@ namespace Quararo
         {
             // Next(12) gives 0–11. Case 1 sets nothing, so about one draw in twelve keeps power as
             // the empty string.
-            int rnd = Main.r.Next(12);
-            switch (rnd)
+            switch (Main.r.Next(12))
             {
                 default:
                     break;
@@ -95,9 +94,7 @@ namespace Quararo
         {
             // Moves the card toward its destination. Speed depends on the current height.
             angle = Info.angleBetween(position, destination);
-            Vector2 newPos = position;
-            newPos = position + new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * speed;
-            position = newPos;
+            position += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * speed;
             // Speed drops as Y approaches destination.Y: starting at -10 against 173 gives (1 +
             // 10/173) * 15 ≈ 15.9, truncated to 15, and it reaches 0 once the ratio passes 14/15,
             // which stops the card a little short of the target.

@@ -19,8 +19,7 @@ namespace Quararo
         public ItemBox(Vector2 pos)
             : base(pos)
         {
-            int rand = Main.r.Next(100);
-            if (Info.between(rand, 0, 80))
+            if (Info.between(Main.r.Next(100), 0, 80))
                 type = "weapon";
             else if (Info.percentChance(70))
                 type = "gold";
