@@ -217,7 +217,7 @@ namespace Quararo
                                 Main.internalGame.currentLevel.pointHolder.enemyHits++;
                                 Main.internalGame.currentLevel.pointHolder.brute = true;
                                 Main.internalGame.currentLevel.animinis.Add(new Riser(position,
-                                    int.Parse("4").ToString(), 0.3f, Color.White));
+                                    "4", 0.3f, Color.White));
                                 camCounter = 5;
                                 Sound.playSound(Main.splatSfx, 10, 10, 0.4f);
                             }
