@@ -79,7 +79,6 @@ namespace Quararo
 
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) as Wall != null)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
             }
 
@@ -92,7 +91,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) as Wall != null)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
             }
         }
 
@@ -177,7 +175,6 @@ namespace Quararo
 
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) as Wall != null)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
 
@@ -195,7 +192,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) as Wall != null)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
 
             }

@@ -44,7 +44,6 @@ namespace Quararo
             }
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) is Wall)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
             }
@@ -59,7 +58,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) is Wall)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
             }
 
