@@ -13,19 +13,19 @@ public static class Animation
 /// </summary>
 public static void drawAnimatedSprite(Texture2D texture, int frames, int speed, Vector2 pos, int facing, Color tint, float fade, ref int CurrFrame)
 {
-Main.spriteBatch.Draw(texture, pos, new Microsoft.Xna.Framework.Rectangle?(runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame)), tint * fade, 0, Vector2.Zero, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, 0);
+Main.spriteBatch.Draw(texture, pos, runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame), tint * fade, 0, Vector2.Zero, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, 0);
 }
 public static void drawAnimatedSprite(Texture2D texture, int frames, int speed, Vector2 pos, int facing, Color tint, float fade, ref int CurrFrame, float rotation, Vector2 origin)
 {
-Main.spriteBatch.Draw(texture, pos, new Microsoft.Xna.Framework.Rectangle?(runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame)), tint * fade, rotation, origin, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, 0);
+Main.spriteBatch.Draw(texture, pos, runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame), tint * fade, rotation, origin, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, 0);
 }
 public static void drawAnimatedSprite(Texture2D texture, int frames, int speed, Vector2 pos, int facing, Color tint, float fade, ref int CurrFrame, float rotation, float layer)
 {
-Main.spriteBatch.Draw(texture, pos, new Microsoft.Xna.Framework.Rectangle?(runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame)), tint * fade, rotation, Vector2.Zero, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, layer);
+Main.spriteBatch.Draw(texture, pos, runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame), tint * fade, rotation, Vector2.Zero, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, layer);
 }
 public static void drawAnimatedSprite(Texture2D texture, int frames, int speed, Vector2 pos, int facing, Color tint, float fade, ref int CurrFrame, float rotation, float layer, Vector2 origin)
 {
-Main.spriteBatch.Draw(texture, pos, new Microsoft.Xna.Framework.Rectangle?(runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame)), tint * fade, rotation, origin, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, layer);
+Main.spriteBatch.Draw(texture, pos, runAnimation(texture, texture.Width / frames, texture.Height, speed, ref CurrFrame), tint * fade, rotation, origin, 1, facing == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally, layer);
 }
 private static Microsoft.Xna.Framework.Rectangle runAnimation(Texture2D texture, int widthOfFrame, int heightOfFrame, int speed, ref int CurrFrame)
 {

@@ -28,7 +28,7 @@ namespace Quararo
             this.explodeOnWallContact = explodeOnWallContact;
             // Initial speed factor of 0.45 to 0.54, lowered by 0.01 per tick and clamped at 0, so
             // the stick comes to rest after about 45 to 54 ticks.
-            fallOff = (float)(Main.r.Next(10) / 100f) + 0.45f;
+            fallOff = Main.r.Next(10) / 100f + 0.45f;
             rotation = Main.r.Next(10);
             fuse = 50;
             explosive = true;

@@ -119,7 +119,7 @@ namespace Quararo
                                 Sound.playSound(Main.splatSfx, 10);
                                 for (int j = 0; j < gibAmount; j++)
                                 {
-                                    float variedAngle = angle + Info.randomCone((float)MathHelper.ToRadians(60));
+                                    float variedAngle = angle + Info.randomCone(MathHelper.ToRadians(60));
 
                                     Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, variedAngle, speed));
                                 }
