@@ -60,10 +60,8 @@ namespace Quararo
         }
         public virtual void update(Level level)
         {
-            // Bounds use 25 per tile while layer uses Info.tileSize, so the two only agree when
-            // tileSize is 25.
-            if(position.X < 0 || position.X > Main.internalGame.currentLevel.tiles.GetLength(0) * 25
-                || position.Y < 0 || position.Y > Main.internalGame.currentLevel.tiles.GetLength(1) * 25)
+            if(position.X < 0 || position.X > Main.internalGame.currentLevel.tiles.GetLength(0) * Info.tileSize
+                || position.Y < 0 || position.Y > Main.internalGame.currentLevel.tiles.GetLength(1) * Info.tileSize)
             {
                 Main.internalGame.currentLevel.projectiles.Remove(this);
                 // Subclasses still run the rest of their update after removal, so they should

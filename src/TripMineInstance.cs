@@ -115,7 +115,7 @@ namespace Quararo
         public void move()
         {
             // Velocity falls by 10% per update, so any push dies out after a few dozen frames.
-            velocity *= 0.9f;
+            velocity *= Info.friction;
             position += velocity;
         }
     }
