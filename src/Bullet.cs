@@ -121,8 +121,8 @@ namespace Quararo
                             {
                                 // Spread is a random offset within plus or minus pi/3 of the
                                 // bullet's travel angle.
-                                float agle = angle + Info.randomCone((float)Math.PI / 3.0f);
-                                Main.internalGame.currentLevel.gameObjects.Add(new Gib(this.position, agle, this.speed));
+                                float gibAngle = angle + Info.randomCone((float)Math.PI / 3.0f);
+                                Main.internalGame.currentLevel.gameObjects.Add(new Gib(this.position, gibAngle, this.speed));
 
                             }
                         }

@@ -163,8 +163,8 @@ namespace Quararo
                             Sound.playSound(Main.splatSfx, 10);
                             for (int j = 0; j < gibCount; j++)
                             {
-                                float go = angle + Info.randomCone((float)(Math.PI / 3));
-                                Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, go, this.speed));
+                                float gibAngle = angle + Info.randomCone((float)(Math.PI / 3));
+                                Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, gibAngle, this.speed));
                             }
                         }
 

@@ -137,8 +137,8 @@ namespace Quararo
                         Main.internalGame.currentLevel.animinis.Add(new Riser(this.position, Info.getGibText(), 0.4f, Color.White));
                         for (int j = 0; j < gibs; j++)
                         {
-                            float agle = angle + Info.randomCone((float)Math.PI/3.0f);
-                            Main.internalGame.currentLevel.gameObjects.Add(new Gib(this.position, agle, this.speed));
+                            float gibAngle = angle + Info.randomCone((float)Math.PI/3.0f);
+                            Main.internalGame.currentLevel.gameObjects.Add(new Gib(this.position, gibAngle, this.speed));
 
                         }
                     }
