@@ -117,11 +117,11 @@ namespace Quararo
                                             if (Main.r.Next(100) < 5 || Main.internalGame.player.skills.Contains("EAG"))
                                             {
                                                 level.actors[i].gibbed = true;
-                                                int gibSpread = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
+                                                int gibCount = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
 
                                                 Sound.playSound(Main.splatSfx, 10);
 
-                                                for (int g = 0; g < gibSpread; g++)
+                                                for (int g = 0; g < gibCount; g++)
                                                 {
                                                     float gibAngle = angle + Info.randomCone((float)(Math.PI / 3));
                                                     Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, gibAngle, speed));

@@ -133,9 +133,9 @@ namespace Quararo
                                 {
                                     Main.internalGame.currentLevel.animinis.Add(new Riser(position, Info.getGibText(), 0.4f, Color.White));
                                     currLevel.actors[i].gibbed = true;
-                                    int bloodGibA = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
+                                    int gibCount = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
                                     Sound.playSound(Main.splatSfx, 10);
-                                    for (int g = 0; g < bloodGibA; g++)
+                                    for (int g = 0; g < gibCount; g++)
                                     {
                                         float dispAngle = angle + Info.randomCone((float)Math.PI / 3);
                                         Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, dispAngle, speed));

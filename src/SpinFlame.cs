@@ -132,9 +132,9 @@ namespace Quararo
                                     if (Main.r.Next(100) < 5 || Main.internalGame.player.skills.Contains("EAG"))
                                     {
                                         currLevel.actors[i].gibbed = true;
-                                        int bloodGibA = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
+                                        int gibCount = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
                                         Sound.playSound(Main.splatSfx, 10);
-                                        for (int g = 0; g < bloodGibA; g++)
+                                        for (int g = 0; g < gibCount; g++)
                                         {
                                             float dispAngle = angle + Info.randomCone((float)Math.PI / 3);
                                             Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, dispAngle, speed));
