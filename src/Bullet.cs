@@ -74,25 +74,25 @@ namespace Quararo
         /// </summary>
         public void checkActors()
         {
-            Level temp = owner.currentLevel;
-            for (int i = 0; i < temp.actors.Count && usable; i++)
+            Level level = owner.currentLevel;
+            for (int i = 0; i < level.actors.Count && usable; i++)
             {
-                if (temp.actors[i].takesDamage && temp.actors[i] is Enemy && owner is Player && (temp.actors[i]).alive && Vector2.Distance(temp.actors[i].ActorCenter, this.position) < temp.actors[i].hitCircleRadius)
+                if (level.actors[i].takesDamage && level.actors[i] is Enemy && owner is Player && (level.actors[i]).alive && Vector2.Distance(level.actors[i].ActorCenter, this.position) < level.actors[i].hitCircleRadius)
                 {
                     // Player bonus damage is added on top of the bullet's own damage.
-                    temp.actors[i].health -= (this.damage + Main.internalGame.player.additionalDamage);
-                    temp.pointHolder.enemyHits++;
-                    temp.actors[i].cryTimer = 10;
+                    level.actors[i].health -= (this.damage + Main.internalGame.player.additionalDamage);
+                    level.pointHolder.enemyHits++;
+                    level.actors[i].cryTimer = 10;
 
-                    temp.animinis.Add(new BulletDestroy(this.position, temp.actors[i].bloodColor));
-                    temp.animinis.Add(new Riser(this.position, "" + (this.damage + Main.internalGame.player.additionalDamage), 0.2f, Color.White));
-                    temp.actors[i].velocity += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * 5;
+                    level.animinis.Add(new BulletDestroy(this.position, level.actors[i].bloodColor));
+                    level.animinis.Add(new Riser(this.position, "" + (this.damage + Main.internalGame.player.additionalDamage), 0.2f, Color.White));
+                    level.actors[i].velocity += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * 5;
                     Sound.playSound(Main.bloodSfx, 50);
                     Sound.playSound(Main.wallImpactSfx, 10);
 
-                    if (temp.actors[i].bulletStop)
+                    if (level.actors[i].bulletStop)
                     {
-                        temp.projectiles.Remove(this);
+                        level.projectiles.Remove(this);
                         usable = false;
                     }
 
@@ -103,18 +103,18 @@ namespace Quararo
                         if (Info.percentChance(30))
                         {
                             // Sets poison to exactly 1 instead of stacking it.
-                            temp.actors[i].poisonStack = 1;
+                            level.actors[i].poisonStack = 1;
                         }
                     }
 
-                    if (temp.actors[i].canGib && temp.actors[i].health <= 0)
+                    if (level.actors[i].canGib && level.actors[i].health <= 0)
                     {
                         // 5% gib chance, or always with the EAG skill; spawns 5 to 9 gibs plus the
                         // player's extra gibs.
                         if (Main.r.Next(100) < 5 || Main.internalGame.player.skills.Contains("EAG"))
                         {
                             Main.internalGame.currentLevel.animinis.Add(new Riser(this.position,Info.getGibText(), 0.4f, Color.White));
-                            temp.actors[i].gibbed = true;
+                            level.actors[i].gibbed = true;
                             int gibs = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
                             Sound.playSound(Main.splatSfx, 10);
                             for (int j = 0; j < gibs; j++)

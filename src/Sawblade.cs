@@ -99,24 +99,24 @@ namespace Quararo
         /// </summary>
         public void checkActors()
         {
-            Level temp = owner.currentLevel;
-            for (int i = 0; i < temp.actors.Count; i++)
+            Level level = owner.currentLevel;
+            for (int i = 0; i < level.actors.Count; i++)
             {
-                if (temp.actors[i].takesDamage && temp.actors[i] is Enemy && owner is Player && (temp.actors[i]).alive && Vector2.Distance(temp.actors[i].ActorCenter, this.position) < temp.actors[i].hitCircleRadius)
+                if (level.actors[i].takesDamage && level.actors[i] is Enemy && owner is Player && (level.actors[i]).alive && Vector2.Distance(level.actors[i].ActorCenter, this.position) < level.actors[i].hitCircleRadius)
                 {
                     // Damage applied leaves out the player's bonus damage, though the number shown
                     // below includes it.
-                    temp.actors[i].health -= this.damage;
-                    temp.actors[i].cryTimer = 10;
+                    level.actors[i].health -= this.damage;
+                    level.actors[i].cryTimer = 10;
                     if (!this.damageDone)
                     {
-                        temp.pointHolder.enemyHits++;
+                        level.pointHolder.enemyHits++;
                     }
                     this.damageDone = true;
                     
-                    temp.animinis.Add(new BulletDestroy(this.position, temp.actors[i].bloodColor));
-                    temp.animinis.Add(new Riser(this.position, "" + (this.damage + Main.internalGame.player.additionalDamage), 0.2f, Color.White));
-                    temp.actors[i].velocity += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * 5;
+                    level.animinis.Add(new BulletDestroy(this.position, level.actors[i].bloodColor));
+                    level.animinis.Add(new Riser(this.position, "" + (this.damage + Main.internalGame.player.additionalDamage), 0.2f, Color.White));
+                    level.actors[i].velocity += new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * 5;
                     Sound.playSound(Main.bloodSfx, 50);
                     Sound.playSound(Main.wallImpactSfx, 10);
 
@@ -124,14 +124,14 @@ namespace Quararo
                     {
                         if (Info.percentChance(30))
                         {
-                            temp.actors[i].poisonStack = 1;
+                            level.actors[i].poisonStack = 1;
                         }
                     }
 
                     // Always gibs on a kill, with 25 to 34 gibs plus the player's extra.
-                    if (temp.actors[i].canGib && temp.actors[i].health <= 0)
+                    if (level.actors[i].canGib && level.actors[i].health <= 0)
                     {
-                        temp.actors[i].gibbed = true;
+                        level.actors[i].gibbed = true;
                         int gibs = Main.r.Next(10) + 25 + Main.internalGame.player.additionalGibs;
                         Sound.playSound(Main.splatSfx, 10);
                         Main.internalGame.currentLevel.animinis.Add(new Riser(this.position, Info.getGibText(), 0.4f, Color.White));
