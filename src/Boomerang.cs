@@ -51,13 +51,13 @@ angle = Info.angleBetween(position, owner.position);
 }
 public override void draw()
 {
-float layerso = 1;
+float fade = 1;
 if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y + Info.tileSize) is Wall
 && (Main.internalGame.currentLevel.getTileAt(position.X, position.Y + Info.tileSize) as Wall).extended == true)
 {
-layerso = 0.3f;
+fade = 0.3f;
 }
-Main.spriteBatch.Draw(Main.boomerang, position, null, c * layerso, rotation, new Vector2(Main.boomerang.Width / 2, Main.boomerang.Height / 2), 1, SpriteEffects.None, 0.1f);
+Main.spriteBatch.Draw(Main.boomerang, position, null, c * fade, rotation, new Vector2(Main.boomerang.Width / 2, Main.boomerang.Height / 2), 1, SpriteEffects.None, 0.1f);
 }
 public void move()
 {
