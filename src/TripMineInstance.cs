@@ -68,14 +68,14 @@ namespace Quararo
             }
             // Depth is taken from the point 5 right and 2 down from the mine's position, not from
             // the position itself.
-            Vector2 canvas = position + new Vector2(5, 2);
+            Vector2 depthPoint = position + new Vector2(5, 2);
             if (!stuck)
             {
                 move();
             }
             // Lower on the map gives a smaller layer, e.g. with 40 rows of 16-unit tiles a Y of
             // 320 gives 1 - 320/640 = 0.5.
-            layer = 1-(canvas.Y / (Main.internalGame.currentLevel.tiles.GetLength(1) * Info.tileSize));
+            layer = 1-(depthPoint.Y / (Main.internalGame.currentLevel.tiles.GetLength(1) * Info.tileSize));
             checkActors();
         }
 
