@@ -27,8 +27,7 @@ namespace Quararo
             this.speed = ((float)Main.r.NextDouble()) * speed * 2;
             velocity = Vector2.Normalize(new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle))) * speed;
             // Next(5) gives 0..4, so each of the five gib textures can be picked.
-            int u = Main.r.Next(5);
-            switch (u)
+            switch (Main.r.Next(5))
             {
                 case 0:  texture = Main.gibA; break;
                 case 1:  texture = Main.gibB; break;

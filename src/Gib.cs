@@ -27,8 +27,7 @@ namespace Quararo
             // Velocity uses the caller's speed, while the speed field holds a random 0..2x value
             // that takes over on the next update.
             this.velocity = Vector2.Normalize(new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle))) * speed;
-            var rand = Main.r.Next(5);
-            switch (rand)
+            switch (Main.r.Next(5))
             {
                 case 0:
                     this.texture = Main.gibA;
