@@ -44,7 +44,6 @@ namespace Quararo
             }
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) is Wall)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
             }
@@ -59,7 +58,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) is Wall)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
             }
 
@@ -134,9 +132,9 @@ namespace Quararo
                                     if (Main.r.Next(100) < 5 || Main.internalGame.player.skills.Contains("EAG"))
                                     {
                                         currLevel.actors[i].gibbed = true;
-                                        int bloodGibA = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
+                                        int gibCount = Main.r.Next(5) + 5 + Main.internalGame.player.additionalGibs;
                                         Sound.playSound(Main.splatSfx, 10);
-                                        for (int g = 0; g < bloodGibA; g++)
+                                        for (int g = 0; g < gibCount; g++)
                                         {
                                             float dispAngle = angle + Info.randomCone((float)Math.PI / 3);
                                             Main.internalGame.currentLevel.gameObjects.Add(new Gib(position, dispAngle, speed));

@@ -28,7 +28,7 @@ namespace Quararo
             this.explodeOnWallContact = explodeOnWallContact;
             // Initial speed factor of 0.45 to 0.54, lowered by 0.01 per tick and clamped at 0, so
             // the stick comes to rest after about 45 to 54 ticks.
-            fallOff = (float)(Main.r.Next(10) / 100f) + 0.45f;
+            fallOff = Main.r.Next(10) / 100f + 0.45f;
             rotation = Main.r.Next(10);
             fuse = 50;
             explosive = true;
@@ -79,7 +79,6 @@ namespace Quararo
 
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) as Wall != null)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
             }
 
@@ -92,7 +91,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) as Wall != null)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
             }
         }
 
@@ -177,7 +175,6 @@ namespace Quararo
 
             if (Main.internalGame.currentLevel.getTileAt(position.X - velocity.X, position.Y) as Wall != null)
             {
-                velocity.X = velocity.X;
                 angle = Info.angleBetween(position, position + velocity);
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
 
@@ -195,7 +192,6 @@ namespace Quararo
             if (Main.internalGame.currentLevel.getTileAt(position.X, position.Y - velocity.Y) as Wall != null)
             {
                 angle = Info.angleBetween(position, position + velocity);
-                velocity.Y = velocity.Y;
                 Main.internalGame.currentLevel.animinis.Add(new BulletDestroy(position, Color.White));
 
             }
