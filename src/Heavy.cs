@@ -178,7 +178,7 @@ namespace Quararo
 
         public void move()
         {
-            bool u = false;
+            bool moving = false;
 
 			cryTimer--;
             if (alive)
@@ -192,7 +192,7 @@ namespace Quararo
                         // Each axis adds movementSpeed/10 scaled by time per update; velocity is
                         // never capped here, only zeroed by walls.
                         velocity.X += (movementSpeed / 10) * Info.timeScale;
-                        u = true;
+                        moving = true;
                         // Dust trail at most every 10th global tick per axis being steered.
                         if (Main.timer % 10 == 0)
                         {
@@ -202,7 +202,7 @@ namespace Quararo
                     if (position.X > destination.X)
                     {
                         velocity.X -= (movementSpeed / 10) * Info.timeScale;
-                        u = true;
+                        moving = true;
                         if (Main.timer % 10 == 0)
                         {
                             currentLevel.animinis.Add(new DustTrail(ActorCenterBottom));
@@ -211,7 +211,7 @@ namespace Quararo
                     if (position.Y < destination.Y)
                     {
                         velocity.Y += (movementSpeed / 10) * Info.timeScale;
-                        u = true;
+                        moving = true;
                         if (Main.timer % 10 == 0)
                         {
                             currentLevel.animinis.Add(new DustTrail(ActorCenterBottom));
@@ -220,7 +220,7 @@ namespace Quararo
                     if (position.Y > destination.Y)
                     {
                         velocity.Y -= (movementSpeed / 10) * Info.timeScale;
-                        u = true;
+                        moving = true;
                         if (Main.timer % 10 == 0)
                         {
                             currentLevel.animinis.Add(new DustTrail(ActorCenterBottom));
@@ -246,7 +246,7 @@ namespace Quararo
             if (currentLevel.getTileAt(ActorCenter.X + velocity.X, ActorCenter.Y + velocity.Y + 10) is Ground)
             {
                 position += velocity;
-                if (u)
+                if (moving)
                 {
                     animationState = "move";
                 }
