@@ -80,14 +80,14 @@ namespace Quararo
                     }
 
 
-                    int offs = 150;
+                    int mark = 150;
                     // Warning tint: greys the plant to 150 when a shot is due within the next 40
                     // ticks.
                     for (int i = 0; i < 40; i++)
                     {
                         if (Vector2.Distance(ActorCenter, Main.internalGame.player.ActorCenter) < 150 && straightShot && (actTimer + i) % fireFrequency == 0 && currentWeapon.canFire())
                         {
-                            color = new Color(offs, offs, offs);
+                            color = new Color(mark, mark, mark);
                         }
                     }
 
