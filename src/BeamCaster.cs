@@ -81,7 +81,7 @@ aimAngle = Info.angleBetween(ActorCenter, currentLevel.player.ActorCenter);
 if (chargeAmount > 0)
 {
 // The sight's last argument is charge progress from 0 to 1, e.g. 75 of 150 gives 0.5.
-currentLevel.projectiles.Add(new LaserSightHead(aimAngle, ActorCenter, 1, this, 0, ((float)chargeAmount / (float)beamRelease)));
+currentLevel.projectiles.Add(new LaserSightHead(aimAngle, ActorCenter, 1, this, 0, ((float)chargeAmount / beamRelease)));
 }
 // Charge drains when the player is dead, or every second frame when there is no clear line of
 // sight; the && binds tighter than ||.

@@ -10,7 +10,7 @@ namespace Quararo
             : base()
         {
             defaultMovementSpeed = movementSpeed;
-            animationSpeed = (int)(25);
+            animationSpeed = 25;
             idleFrames = 3;
             moveFrames = 4;
             actorType = ACTORTYPE.Humanoid;

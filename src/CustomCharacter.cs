@@ -10,7 +10,7 @@ namespace Quararo
             : base()
         {
             defaultMovementSpeed = movementSpeed;
-            animationSpeed = (int)(25);
+            animationSpeed = 25;
             idleFrames = 3;
             moveFrames = 4;
             actorType = ACTORTYPE.Humanoid;
@@ -48,7 +48,7 @@ namespace Quararo
             {
                 // Ten gibs are spread at angles 0 to 4.5 rad in steps of 0.5, each with a random
                 // speed in [0, 1).
-                currentLevel.gameObjects.Add(new Gib(this.position, (float)(i / 2f), (float)(Main.r.NextDouble())));
+                currentLevel.gameObjects.Add(new Gib(this.position, i / 2f, (float)Main.r.NextDouble()));
             }
             base.onActorDeath();
         }

@@ -76,7 +76,7 @@ namespace Quararo
                     // axis.
                     if (actTimer % 50 == 0)
                     {
-                        this.destination = Main.internalGame.player.position + new Vector2((float)Main.r.Next(-200, 200), (float)Main.r.Next(-200, 200));
+                        this.destination = Main.internalGame.player.position + new Vector2(Main.r.Next(-200, 200), Main.r.Next(-200, 200));
                     }
 
 
