@@ -123,9 +123,7 @@ namespace Quararo
                     if (actTimer % 150 == 0)
                     {
                         Vector2 randomSpot = position + new Vector2(Main.r.Next(-10, 10), Main.r.Next(-10, 10));
-                        Tile checker = currentLevel.getTileAt(randomSpot.X, randomSpot.Y);
-
-                        if (checker is Ground)
+                        if (currentLevel.getTileAt(randomSpot.X, randomSpot.Y) is Ground)
                         {
                             destination = randomSpot;
                         }

@@ -168,9 +168,7 @@ namespace Quararo
                     // Random.Next excludes the upper bound, so the offset runs from -10 to 9 on
                     // each axis.
                     Vector2 randomSpot = position + new Vector2(Main.r.Next(-10, 10), Main.r.Next(-10, 10));
-                    Tile checker = currentLevel.getTileAt(randomSpot.X, randomSpot.Y);
-
-                    if (checker is Ground)
+                    if (currentLevel.getTileAt(randomSpot.X, randomSpot.Y) is Ground)
                     {
                         destination = randomSpot;
                     }
