@@ -165,7 +165,7 @@ namespace Quararo
                         int distToTele = (Main.r.Next(60, 130 - (int)(maxHealth - health)));
                         // The jump lands behind the player's aim within a random cone of spread, on
                         // the same spot whose tile is checked.
-                        float angleToTele = Main.internalGame.player.aimAngle + 3.1415927f + Info.randomCone(0.3926991f);
+                        float angleToTele = Main.internalGame.player.aimAngle + MathHelper.Pi + Info.randomCone(0.3926991f);
                         if (Main.internalGame.currentLevel.getTileAt(Main.internalGame.player.position + Info.PolarToVector2(distToTele,
                             angleToTele, 1, 1)) is Ground)
                         {
