@@ -111,7 +111,7 @@ destination = Main.internalGame.player.position + new Vector2(Main.r.Next(-200,2
 if (straightShot == true
 && liveTimer > Info.globalAIBegin
 && chargeAmount >= beamRelease
-&& Info.timeScale == 1)
+&& Info.timeScale == Info.defaultTimeScale)
 {
 currentLevel.projectiles.Add(new BeamHead(aimAngle, ActorCenter, 6, this, 2, new Color(50, 252, 255)));
 chargeAmount = 0;

@@ -860,7 +860,7 @@ namespace Quararo
             if (timeSlowTimer == 0)
             {
                 Sound.playSound(Main.wooshsfx, 0f);
-                Info.targetTimeScale = 1f;
+                Info.targetTimeScale = Info.defaultTimeScale;
             }
         }
 
