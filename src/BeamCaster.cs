@@ -81,7 +81,7 @@ aimAngle = Info.angleBetween(ActorCenter, currentLevel.player.ActorCenter);
 if (chargeAmount > 0)
 {
 // The sight's last argument is charge progress from 0 to 1, e.g. 75 of 150 gives 0.5.
-currentLevel.projectiles.Add(new LaserSightHead(aimAngle, ActorCenter, 1, this, 0, ((float)chargeAmount / (float)beamRelease)));
+currentLevel.projectiles.Add(new LaserSightHead(aimAngle, ActorCenter, 1, this, 0, ((float)chargeAmount / beamRelease)));
 }
 // Charge drains when the player is dead, or every second frame when there is no clear line of
 // sight; the && binds tighter than ||.
@@ -111,7 +111,7 @@ destination = Main.internalGame.player.position + new Vector2(Main.r.Next(-200,2
 if (straightShot == true
 && liveTimer > Info.globalAIBegin
 && chargeAmount >= beamRelease
-&& Info.timeScale == 1)
+&& Info.timeScale == Info.defaultTimeScale)
 {
 currentLevel.projectiles.Add(new BeamHead(aimAngle, ActorCenter, 6, this, 2, new Color(50, 252, 255)));
 chargeAmount = 0;

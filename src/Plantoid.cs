@@ -76,18 +76,18 @@ namespace Quararo
                     // axis.
                     if (actTimer % 50 == 0)
                     {
-                        this.destination = Main.internalGame.player.position + new Vector2((float)Main.r.Next(-200, 200), (float)Main.r.Next(-200, 200));
+                        this.destination = Main.internalGame.player.position + new Vector2(Main.r.Next(-200, 200), Main.r.Next(-200, 200));
                     }
 
 
-                    int offs = 150;
+                    int mark = 150;
                     // Warning tint: greys the plant to 150 when a shot is due within the next 40
                     // ticks.
                     for (int i = 0; i < 40; i++)
                     {
                         if (Vector2.Distance(ActorCenter, Main.internalGame.player.ActorCenter) < 150 && straightShot && (actTimer + i) % fireFrequency == 0 && currentWeapon.canFire())
                         {
-                            color = new Color(offs, offs, offs);
+                            color = new Color(mark, mark, mark);
                         }
                     }
 
