@@ -75,6 +75,13 @@ namespace Quararo
             return (3.0f / 2.0f) * (float)Math.PI - (float)Math.Atan2((vec1.X - vec2.X), (vec1.Y - vec2.Y));
         }
 
+        public static float angleBetween(Vector2 vec1, Vector2 vec2, float aim)
+        {
+            // The same angle turned by whole turns to lie within pi of aim, so it can be tested
+            // against an arc around aim even where that arc crosses the wrap of the angle.
+            return aim + MathHelper.WrapAngle(angleBetween(vec1, vec2) - aim);
+        }
+
         public static void clamp(ref int value, int lowerBounds, int upperBounds)
         {
             if (value < lowerBounds)

@@ -75,7 +75,7 @@ namespace Quararo
                             {
                                 // Enemies closer than 15 are hit regardless of angle, so one
                                 // standing behind or on top of the owner is not missed.
-                                if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, currEnemy.ActorCenter) - owner.aimAngle), negSwingAngle, swingAngle) || Vector2.Distance(currEnemy.ActorCenter, owner.ActorCenter) < 15)
+                                if (Info.between(Info.angleBetween(owner.ActorCenter, currEnemy.ActorCenter, owner.aimAngle), negSwingAngle, swingAngle) || Vector2.Distance(currEnemy.ActorCenter, owner.ActorCenter) < 15)
                                 {
                                     Main.internalGame.currentLevel.actors[i].health -= 2;
 

@@ -59,7 +59,7 @@ namespace Quararo
                     {
                         // Anything within 10 pixels is hit regardless of angle so shots right on
                         // top of the owner still count.
-                        if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, pr.position) - owner.aimAngle), bottom, top) || Vector2.Distance(pr.position, owner.ActorCenter) < 10)
+                        if (Info.between(Info.angleBetween(owner.ActorCenter, pr.position, owner.aimAngle), bottom, top) || Vector2.Distance(pr.position, owner.ActorCenter) < 10)
                         {
                             // Reflected shot travels along the player's aim at 1.5 times its own
                             // speed, and ownership passes to the player so it can hurt enemies.
@@ -79,7 +79,7 @@ namespace Quararo
                         // Dead or invulnerable enemies are skipped entirely.
                         if (Vector2.Distance(enemy.ActorCenter, owner.ActorCenter) < swingRadius && enemy.alive && enemy.takesDamage)
                         {
-                            if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, enemy.ActorCenter) - owner.aimAngle), bottom, top)
+                            if (Info.between(Info.angleBetween(owner.ActorCenter, enemy.ActorCenter, owner.aimAngle), bottom, top)
                                 || Vector2.Distance(enemy.ActorCenter, owner.ActorCenter) < 15)
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 4;

@@ -188,7 +188,7 @@ namespace Quararo
                     // speed and become the player's.
                     if (Vector2.Distance(projectile.position, owner.ActorCenter) < swingRadius)
                     {
-                        if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, projectile.position) - owner.aimAngle), arcBottom, arcTop) ||
+                        if ((Info.between(Info.angleBetween(owner.ActorCenter, projectile.position, owner.aimAngle), arcBottom, arcTop) ||
                             Vector2.Distance(projectile.position, owner.ActorCenter) < 10f))
                         {
                             Main.internalGame.currentLevel.projectiles[j].velocity =
@@ -209,7 +209,7 @@ namespace Quararo
                         {
                             // Enemies are hit in the front arc or within 15 units in any
                             // direction. Each hit costs 4 health.
-                            if ((Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, enem.ActorCenter) - owner.aimAngle), arcBottom, arcTop) ||
+                            if ((Info.between(Info.angleBetween(owner.ActorCenter, enem.ActorCenter, owner.aimAngle), arcBottom, arcTop) ||
                                 Vector2.Distance(enem.ActorCenter, owner.ActorCenter) < 15f))
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 4;

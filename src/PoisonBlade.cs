@@ -75,7 +75,7 @@ namespace Quararo
                         {
                             // Enemies nearer than 15 units are hit whatever their angle, so they
                             // cannot dodge by standing behind the owner.
-                            if (Info.between(owner.aimAngle + MathHelper.WrapAngle(Info.angleBetween(owner.ActorCenter, en.ActorCenter) - owner.aimAngle), angle2, angle1) || Vector2.Distance(en.ActorCenter, owner.ActorCenter) < 15)
+                            if (Info.between(Info.angleBetween(owner.ActorCenter, en.ActorCenter, owner.aimAngle), angle2, angle1) || Vector2.Distance(en.ActorCenter, owner.ActorCenter) < 15)
                             {
                                 Main.internalGame.currentLevel.actors[i].health -= 1;
                                 Main.internalGame.currentLevel.actors[i].poisonStack = 3;
