@@ -41,9 +41,8 @@ namespace Quararo
 			// The cooldown gates both the shot and the dry-fire click, so an empty phaser clicks
 			// at most once per fireSpeed ticks.
 			if (fireTimer <= 0) {//are weapon cooled off?
-				// The phaser shares pistol ammo: it checks the game's player but decrements owner,
-				// which only agree when the player holds it.
-				if(Main.internalGame.player.AMMO_pistol!=0){
+				// The phaser shares pistol ammo with the pistol.
+				if(owner.AMMO_pistol!=0){
 					Sound.playSound(Main.laserSfx, 15);
 					owner.AMMO_pistol --;
 					// The spread is inaccuracy/2, against 1.7 times inaccuracy for the pistol, so

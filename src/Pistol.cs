@@ -41,9 +41,7 @@ namespace Quararo
 			// The cooldown check gates both the shot and the dry-fire click, so holding the
 			// trigger while empty clicks at most once per fireSpeed ticks.
 			if (fireTimer <= 0) {//are weapon cooled off?
-				// Ammo is checked on the game's player but decremented on owner; the two only
-				// agree when the player owns this gun.
-				if(Main.internalGame.player.AMMO_pistol!=0){
+				if(owner.AMMO_pistol!=0){
 					Sound.playSound(Main.pistol2, 15);
 					owner.AMMO_pistol --;
 					// The muzzle flash sits pistol width plus hold distance ahead of the actor's
